@@ -1,0 +1,360 @@
+// Stand-in for the Unity engine (not the engine): the object tree, components and the engine
+// messages that the project's scripts rely on. See README.md.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public partial class Object
+    {
+        internal bool destroyed;
+
+        public virtual string name { get; set; }
+
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
+        public override int GetHashCode() => base.GetHashCode();
+
+        // Unity's overloaded equality: a destroyed object equals null.
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) => !(a == b);
+
+        public static implicit operator bool(Object o) => !IsNull(o);
+
+        static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+
+        public static void Destroy(Object obj)
+        {
+            if (!IsNull(obj)) UnityHost.pendingDestroy.Add(obj);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            if (!IsNull(obj)) UnityHost.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object obj) { }
+
+        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            var map = new Dictionary<Object, Object>();
+            GameObject copy = UnityHost.CloneTree(source, map);
+            foreach (var pair in map.ToList())
+                if (pair.Value is Component c && !(c is Transform)) UnityHost.RemapFields(c, map);
+            copy.name = source.name + "(Clone)";
+            copy.transform.SetParent(parent, false);
+            UnityHost.Activate(copy);
+            return (T)map[original];
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (GameObject go in UnityHost.Roots)
+            {
+                T found = go.GetComponentInChildren<T>();
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        internal object CloneRaw() => MemberwiseClone();
+
+        public override string ToString() => name;
+    }
+
+    public sealed partial class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool asset;
+        bool mActiveSelf = true;
+
+        public Transform transform { get; }
+        public GameObject gameObject => this;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            transform = new Transform();
+            transform.Attach(this);
+            components.Add(transform);
+            UnityHost.all.Add(this);
+        }
+
+        public bool activeSelf => mActiveSelf;
+
+        public bool activeInHierarchy => mActiveSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        public void SetActive(bool value)
+        {
+            if (mActiveSelf == value) return;
+            bool was = activeInHierarchy;
+            mActiveSelf = value;
+            UnityHost.ActivationChanged(this, was);
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.Attach(this);
+            components.Add(c);
+            if (!asset && activeInHierarchy && c is MonoBehaviour mb) mb.Wake();
+            return c;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (Component c in components)
+                if (c is T t) return t;
+            return default;
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            T[] all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default;
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            Collect(this, includeInactive, list);
+            return list.ToArray();
+        }
+
+        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        {
+            if (!includeInactive && !go.activeInHierarchy) return;
+            foreach (Component c in go.components)
+                if (c is T t) list.Add(t);
+            foreach (Transform child in go.transform.children.ToList())
+                Collect(child.gameObject, includeInactive, list);
+        }
+    }
+
+    public partial class Component : Object
+    {
+        GameObject mGameObject;
+
+        internal void Attach(GameObject go) => mGameObject = go;
+
+        public GameObject gameObject => mGameObject;
+        public Transform transform => mGameObject.transform;
+
+        public override string name
+        {
+            get => mGameObject?.name;
+            set => mGameObject.name = value;
+        }
+
+        public T GetComponent<T>() => mGameObject.GetComponent<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentsInChildren<T>(includeInactive);
+    }
+
+    public partial class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        Transform mParent;
+
+        public Transform parent
+        {
+            get => mParent;
+            set => SetParent(value, true);
+        }
+
+        public Vector3 localPosition { get; set; }
+
+        public Vector3 position
+        {
+            get => mParent == null ? localPosition : mParent.position + localPosition;
+            set => localPosition = mParent == null ? value : value - mParent.position;
+        }
+
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
+
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            if (newParent == mParent) return;
+            Vector3 world = position;
+            bool was = gameObject.activeInHierarchy;
+            mParent?.children.Remove(this);
+            mParent = newParent;
+            newParent?.children.Add(this);
+            if (worldPositionStays) position = world;
+            UnityHost.ActivationChanged(gameObject, was);
+        }
+
+        public Transform Find(string path)
+        {
+            Transform cur = this;
+            foreach (string part in path.Split('/'))
+            {
+                cur = cur.children.FirstOrDefault(c => c.name == part);
+                if (cur == null) return null;
+            }
+            return cur;
+        }
+
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+    }
+
+    public partial class Behaviour : Component
+    {
+        bool mEnabled = true;
+
+        public bool enabled
+        {
+            get => mEnabled;
+            set
+            {
+                if (mEnabled == value) return;
+                mEnabled = value;
+                if (this is MonoBehaviour mb && mb.awoken && gameObject.activeInHierarchy)
+                    mb.Send(value ? "OnEnable" : "OnDisable");
+            }
+        }
+
+        public bool isActiveAndEnabled => mEnabled && gameObject.activeInHierarchy;
+    }
+
+    public partial class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+        internal List<Coroutine> coroutines = new List<Coroutine>();
+
+        internal void Wake()
+        {
+            if (!awoken)
+            {
+                awoken = true;
+                Send("Awake");
+            }
+            if (enabled && gameObject.activeInHierarchy) Send("OnEnable");
+        }
+
+        internal void Send(string message) => UnityHost.Send(this, message);
+
+        public static void print(object message) => Debug.Log(message);
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
+            var co = new Coroutine(this, routine);
+            coroutines.Add(co);
+            co.Step();
+            return co;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine == null) return;
+            routine.done = true;
+            coroutines.Remove(routine);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in coroutines.Where(c => c.root == routine).ToList()) StopCoroutine(co);
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in coroutines.ToList()) StopCoroutine(co);
+        }
+    }
+
+    public sealed partial class Coroutine
+    {
+        readonly MonoBehaviour owner;
+        internal readonly IEnumerator root;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal bool done;
+        internal int lastFrame = -1;
+        float waitUntil;
+        Coroutine waitFor;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            root = routine;
+            stack.Push(routine);
+        }
+
+        internal void Step()
+        {
+            lastFrame = UnityHost.frame;
+            if (Time.time < waitUntil || (waitFor != null && !waitFor.done)) return;
+            waitFor = null;
+            while (!done)
+            {
+                if (stack.Count == 0)
+                {
+                    owner.StopCoroutine(this);
+                    return;
+                }
+                IEnumerator top = stack.Peek();
+                bool moved;
+                try
+                {
+                    moved = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    UnityHost.Report(e);
+                    owner.StopCoroutine(this);
+                    return;
+                }
+                if (!moved)
+                {
+                    stack.Pop();
+                    continue;
+                }
+                switch (top.Current)
+                {
+                    case WaitForSeconds w:
+                        waitUntil = Time.time + w.seconds;
+                        return;
+                    case IEnumerator nested:
+                        stack.Push(nested);
+                        continue;
+                    case Coroutine other:
+                        if (other.done) continue;
+                        waitFor = other;
+                        return;
+                    default:
+                        return;
+                }
+            }
+        }
+    }
+
+    public sealed partial class WaitForSeconds
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed partial class SerializeField : Attribute { }
+}
