@@ -1,0 +1,8 @@
+namespace PointGame
+{
+    public enum PlayerMode
+    {
+        enPlayerMode_Game,
+        enPlayerMode_Watch
+    }
+}

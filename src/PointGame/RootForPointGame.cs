@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PointGame
+{
+    public class RootForPointGame : MonoBehaviour
+    {
+        private static RootForPointGame mInstance = null;
+
+        [SerializeField] private GameObject[] mPlayerGameObjects = null;
+        [SerializeField] private Transform[] mPlayerPositions = null;
+        [SerializeField] private Text mMessageLabel = null;
+
+        // The chair the user last chose to sit down on.
+        public int mCurSitNum = 0;
+
+        void Awake()
+        {
+            mInstance = this;
+        }
+
+        public static RootForPointGame GetInstance()
+        {
+            return mInstance;
+        }
+
+        public int getRoomPlayerCount()
+        {
+            return GetFixRoomInfo().playerCount;
+        }
+
+        public long getMinBindSeatLimit()
+        {
+            return GetFixRoomInfo().minGold;
+        }
+
+        public GameObject getPlayerGameObject(int pos)
+        {
+            return mPlayerGameObjects[pos];
+        }
+
+        public Transform getPlayerPosition(int pos)
+        {
+            return mPlayerPositions[pos];
+        }
+
+        public void showMessageLabel(string text)
+        {
+            mMessageLabel.gameObject.SetActive(true);
+            mMessageLabel.text = text;
+        }
+
+        // TEMP-POINT: FixRoomTexasInfo has no seat count yet (`public int playerCount;` asked for);
+        // once it has, drop this class and read FixRoomTexasInfo itself.
+        [System.Serializable]
+        private class FixRoomSeats : FixRoomTexasInfo
+        {
+            public int playerCount;
+        }
+
+        private FixRoomSeats GetFixRoomInfo()
+        {
+            return JsonUtility.FromJson<FixRoomSeats>(LMMonoSingleton<LobbyManager>.GetInstance().GetSCCMDRoomEnterBody().roomInfo.fixRoomPrivate);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace PointGame
+{
+    public class UIPointPlayerCombChip : MonoBehaviour
+    {
+        public enum CState
+        {
+        }
+    }
+}
