@@ -52,7 +52,7 @@ class Program
 
     static void Apply(string command)
     {
-        string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] words = command.Split(' ', command.StartsWith("click ") ? 2 : 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 2 && words[0] == "click")
         {
             if (!UnityHost.Click(words[1])) Console.WriteLine("no active button " + words[1]);
@@ -62,7 +62,7 @@ class Program
         else if (words.Length == 3 && words[0] == "tilt")
             UnityHost.SetAcceleration(new Vector3(float.Parse(words[1]), float.Parse(words[2])));
         else if (words.Length > 0)
-            Console.WriteLine("commands: click NAME | key Escape | tilt X Y");
+            Console.WriteLine("commands: click NAME | click OWNER/NAME | key Escape | tilt X Y");
     }
 
     // What the screen shows: the active Texts, then the open dialogs.

@@ -50,17 +50,9 @@ namespace PointGame
             mMessageLabel.text = text;
         }
 
-        // TEMP-POINT: FixRoomTexasInfo has no seat count yet (`public int playerCount;` asked for);
-        // once it has, drop this class and read FixRoomTexasInfo itself.
-        [System.Serializable]
-        private class FixRoomSeats : FixRoomTexasInfo
+        private FixRoomTexasInfo GetFixRoomInfo()
         {
-            public int playerCount;
-        }
-
-        private FixRoomSeats GetFixRoomInfo()
-        {
-            return JsonUtility.FromJson<FixRoomSeats>(LMMonoSingleton<LobbyManager>.GetInstance().GetSCCMDRoomEnterBody().roomInfo.fixRoomPrivate);
+            return JsonUtility.FromJson<FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetSCCMDRoomEnterBody().roomInfo.fixRoomPrivate);
         }
     }
 }

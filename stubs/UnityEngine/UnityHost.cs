@@ -74,17 +74,22 @@ namespace UnityEngine
         public static void SetPlatform(RuntimePlatform value) => Application.platform = value;
         public static void SetIdentifier(string value) => Application.identifier = value;
 
+        // NAME, or OWNER/NAME for the button NAME inside an object named OWNER.
         public static bool Click(string name)
         {
+            string owner = name.Contains('/') ? name.Substring(0, name.LastIndexOf('/')) : null;
+            name = name.Substring(name.LastIndexOf('/') + 1);
             foreach (GameObject root in Roots)
                 foreach (UI.Button b in root.GetComponentsInChildren<UI.Button>())
-                    if (b.name == name && b.enabled)
+                    if (b.name == name && b.enabled && (owner == null || Owned(b.transform, owner)))
                     {
                         b.onClick.Invoke();
                         return true;
                     }
             return false;
         }
+
+        static bool Owned(Transform t, string owner) => t != null && (t.name == owner || Owned(t.parent, owner));
 
         public static T Create<T>(string name = null, Transform parent = null, Dictionary<string, int> arraySizes = null) where T : Component
         {
