@@ -214,15 +214,20 @@ public class Game6Tests : IDisposable
         Assert.True(On("mUserBar/mBetFoldButtons (1)"));
         Assert.True(On("mUserBar/mFulButton"));
         Assert.True(On("mCardPoker/mLogo"));
+        Assert.True(UnityHost.Click("mBetFoldButtons (1)"));
+        Sent(4);
         R.mCurGameState = UIGame6Root.enCurState.Watcher;
-        Msg(6, "mSend_hand_card", new SC_SUBS_SEND_HAND_CARD { logicSeq = 13, cardList = new[] { 2, 18, 34, 50, 3, 19, 35 } });
+        Msg(6, "mSend_hand_card", new SC_SUBS_SEND_HAND_CARD { logicSeq = 14, cardList = new[] { 2, 18, 34, 50, 3, 19, 35 } });
         Assert.Equal(UIGame6Root.enCurState.Player, R.mCurGameState);
         Assert.False(On("mUserBar/mFulButton"));
+        Assert.False(On("mUserBar/mBetFoldButtons (1)")); // a full hand brings no bet buttons
         UnityHost.Run(7f, 0.05f);
         Assert.Equal("Poker/3C", Sprite("mCardPoker/mCardImages (6)"));
         Assert.Equal("Poker/3C", Sprite("mSprotPoker/mCardImages (6)"));
         Assert.True(On("mCardPoker/mLastThreeCard"));
-        Msg(9, "mStart", new SC_SUBS_GAME_START { logicSeq = 14, gameStatus = St.sendCard_4, gameUniqueId = 79, nowPlayer = Seat("u1") });
+        Msg(6, "mSend_hand_card", new SC_SUBS_SEND_HAND_CARD { logicSeq = 15, cardList = new[] { 4, 20, 36 } });
+        Assert.True(On("mUserBar/mBetFoldButtons (1)")); // a short one does
+        Msg(9, "mStart", new SC_SUBS_GAME_START { logicSeq = 16, gameStatus = St.sendCard_4, gameUniqueId = 79, nowPlayer = Seat("u1") });
         Assert.Equal("Periode 77", Txt("mUniqueIdText"));
     }
 
