@@ -1,19 +1,6 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
 /// The Gartaro bank page, opened showing the room it was opened for.
 /// </summary>
-public class UIBankGartaroPage : MonoBehaviour
+public class UIBankGartaroPage : UIBankPage
 {
-    [SerializeField]
-    private Text mRoomText;
-
-    /// <summary>
-    /// The flags change nothing here.
-    /// </summary>
-    public void OpenBankPage(bool inGame, bool flag, string roomId)
-    {
-        mRoomText.text = roomId;
-    }
 }

@@ -1,19 +1,13 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
 /// The bank page of the vertical layout, opened showing the room it was opened for.
 /// </summary>
-public class UIBankPageForVertical : MonoBehaviour
+public class UIBankPageForVertical : UIBankPage
 {
-    [SerializeField]
-    private Text mRoomText;
-
     /// <summary>
     /// The flags change nothing here.
     /// </summary>
     public void OpenBankPage(bool inGame, bool flag, string roomId, bool flag2)
     {
-        mRoomText.text = roomId;
+        OpenBankPage(inGame, flag, roomId);
     }
 }
