@@ -7,32 +7,15 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-
     public class Tween
     {
         internal Action<float> apply;
         internal float duration, elapsed;
-        internal TweenCallback onComplete;
         internal bool active = true;
 
         public object id { get; set; }
 
-        public Tween SetId(object tweenId)
-        {
-            id = tweenId;
-            return this;
-        }
-
-        public Tween OnComplete(TweenCallback action)
-        {
-            onComplete = action;
-            return this;
-        }
-
-        public bool IsActive() => active;
-
-        public void Complete()
+        void Complete()
         {
             if (!active) return;
             elapsed = duration;
@@ -53,7 +36,6 @@ namespace DG.Tweening
             if (elapsed < duration) return;
             active = false;
             DOTween.tweens.Remove(this);
-            onComplete?.Invoke();
         }
     }
 

@@ -20,7 +20,6 @@ namespace UnityEngine
         }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
-        public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
@@ -62,7 +61,6 @@ namespace UnityEngine
         public static Color red => new Color(1, 0, 0);
         public static Color black => new Color(0, 0, 0);
         public static Color white => new Color(1, 1, 1);
-        public static Color yellow => new Color(1, 0.92f, 0.016f);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
         public override bool Equals(object o) => o is Color c && c == this;
@@ -96,7 +94,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1;
 
         public bool isPlaying => mPlaying && !mPaused && (loop || clip == null || Time.time - mStart < clip.length);
 
@@ -120,7 +117,6 @@ namespace UnityEngine
     public static partial class Debug
     {
         public static void Log(object message) => UnityHost.Logs.Add(message?.ToString());
-        public static void LogWarning(object message) => UnityHost.Logs.Add(message?.ToString());
         public static void LogError(object message) => UnityHost.Errors.Add(message?.ToString());
     }
 

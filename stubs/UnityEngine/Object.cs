@@ -39,8 +39,6 @@ namespace UnityEngine
             if (!IsNull(obj)) UnityHost.DestroyNow(obj);
         }
 
-        public static void DontDestroyOnLoad(Object obj) { }
-
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
@@ -273,11 +271,6 @@ namespace UnityEngine
             coroutines.Remove(routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.root == routine).ToList()) StopCoroutine(co);
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines.ToList()) StopCoroutine(co);
@@ -287,7 +280,6 @@ namespace UnityEngine
     public sealed partial class Coroutine
     {
         readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int lastFrame = -1;
@@ -297,7 +289,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            root = routine;
             stack.Push(routine);
         }
 

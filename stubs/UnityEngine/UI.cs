@@ -11,7 +11,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
@@ -22,10 +21,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    public partial class Selectable : MonoBehaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
+    public partial class Selectable : MonoBehaviour { }
 
     public partial class Button : Selectable
     {
@@ -46,7 +42,6 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public float fillAmount { get; set; } = 1;
     }
 
     public partial class ScrollRect : MonoBehaviour
