@@ -6,7 +6,7 @@ using PointGame;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Screens
+public static class Screens
 {
     public static void SignIn()
     {
@@ -40,7 +40,7 @@ static class Screens
 
     // The four pages and the history lists are in the scene, not in fields: the payout page comes
     // before the limit page, each list sits in a scroll view, each row template holds its Texts.
-    static void StartGame7()
+    public static Transform StartGame7()
     {
         Transform pages = UnityHost.Create<UIGame7Root>().transform.Find("mDataBase");
         UnityHost.Create<UIGame7DataPayout>("payout", pages);
@@ -59,6 +59,7 @@ static class Screens
                 new GameObject("text_" + t).AddComponent<Text>().transform.SetParent(row.transform);
             row.SetActive(false);
         }
+        return pages;
     }
 
     // The seven seats are in the scene, named PlayerInfo_N (N); each starts as an empty chair.

@@ -19,30 +19,18 @@ public class Game7Tests
         LMMonoSingleton<LobbyManager>.GetInstance().MessageCache.Add("{\"cmd\":31,\"gameid\":\"7\",\"roomid\":\"5\",\"isReconnect\":false,\"roomInfo\":{\"fixRoomPrivate\":\"{\\\"status\\\":" + status + "}\"}}");
     }
 
-    // Once the room-enter reply is in, builds the Game7 screen as its scene holds it and runs its
+    // Once the room-enter reply is in, builds the Game7 screen as the start does and runs its
     // first frame (the root's Start runs MyStart).
     void StartScreen(int status)
     {
         UnityHost.Reset();
         Enter(status);
         UnityHost.RunFrame();
-        Transform db = UnityHost.Create<UIGame7Root>().transform.Find("mDataBase");
-        mPayout = UnityHost.Create<UIGame7DataPayout>("payout", db).gameObject;
-        mStatistic = UnityHost.Create<UIGame7DataStatistic>("statistic", db).gameObject;
-        mPage = UnityHost.Create<UIGame7DataHistory>("history", db);
-        mLimit = UnityHost.Create<UIGame7DataPayout>("limit", db).gameObject;
-        foreach (string s in new[] { "H", "V" })
-        {
-            GameObject scroll = new GameObject("Scroll" + s), view = new GameObject("Viewport");
-            scroll.AddComponent<ScrollRect>().transform.SetParent(mPage.transform);
-            view.transform.SetParent(scroll.transform);
-            mPage.transform.Find("mContent" + s).SetParent(view.transform);
-            GameObject row = mPage.transform.Find("mItemPrefab" + s).gameObject;
-            row.AddComponent<Button>();
-            foreach (string t in new[] { "game", "periode", "type", "amount", "balance" })
-                new GameObject("text_" + t).AddComponent<Text>().transform.SetParent(row.transform);
-            row.SetActive(false);
-        }
+        Transform db = Screens.StartGame7();
+        mPayout = db.Find("payout").gameObject;
+        mStatistic = db.Find("statistic").gameObject;
+        mPage = db.Find("history").GetComponent<UIGame7DataHistory>();
+        mLimit = db.Find("limit").gameObject;
         mStatistic.transform.Find("mTextData").GetComponent<Text>().text = "x";
         mBase = db.GetComponent<UIGame7DataBase>();
         UnityHost.RunFrame();
