@@ -49,8 +49,7 @@ namespace PointGame
 
         public void setPlayerTurnChip(UIPointPlayerCombChip.CState state, long allChip, bool bMove)
         {
-            mTurnChipText.gameObject.SetActive(true);
-            mTurnChipText.text = allChip.ToString();
+            setTurnChip(allChip, true, bMove);
         }
 
         public void setTurnChip(long allChip, bool isPlaying, bool bMove)
