@@ -31,9 +31,13 @@ class Program
             input.CompleteAdding();
         }) { IsBackground = true }.Start();
 
+        List<object> cache = LMMonoSingleton<LobbyManager>.GetInstance().MessageCache;
         bool started = false;
         while (!input.IsCompleted)
         {
+            // A server line is handed on in the frame after it came: print what it changed.
+            bool received;
+            lock (cache) received = cache.Count > 0;
             UnityHost.RunFrame(0.02f);
             if (!started && LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody() != null)
             {
@@ -42,6 +46,7 @@ class Program
                 UnityHost.RunFrame(0.02f);
                 Print();
             }
+            else if (started && received) Print();
             if (!input.TryTake(out string command, 20)) continue;
             Apply(command.Trim());
             for (int i = 0; i < 5; i++) UnityHost.RunFrame(0.02f);

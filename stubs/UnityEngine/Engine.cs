@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -157,10 +158,11 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get; internal set; }
     }
 
-    // Unity's JsonUtility reads and writes the public fields of [Serializable] classes.
+    // Unity's JsonUtility reads and writes the public fields of [Serializable] classes; it writes
+    // a quote inside a string as \" and other characters as they are.
     public static partial class JsonUtility
     {
-        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options);
 
