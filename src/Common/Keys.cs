@@ -77,7 +77,6 @@ public delegate void EventListenerCallback(int eventId, object param);
 public static class NetCmd
 {
     public const int CMD_ROOM_ENTER = 31;
-    public const int CMD_ROOM_BACKLOBBY = 32;
     public const int CMD_ROOM_SITDOWN = 33;
     public const int CMD_GAME_MESSAGE = 40;
     public const int CMD_ROOM_DATA = 41;

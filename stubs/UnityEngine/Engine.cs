@@ -44,7 +44,6 @@ namespace UnityEngine
 
         public static Vector2 zero => new Vector2(0, 0);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     }
 
     public partial struct Color
@@ -68,11 +67,10 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);
     }
 
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum KeyCode { Escape = 27 }
+    public enum DeviceOrientation { Portrait = 1, PortraitUpsideDown = 2 }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, AutoRotation = 5 }
+    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
     public partial class Sprite : Object { }
 
@@ -110,10 +108,7 @@ namespace UnityEngine
         public void UnPause() => mPaused = false;
     }
 
-    public partial class Animator : Behaviour
-    {
-        public void Play(string stateName) { }
-    }
+    public partial class Animator : Behaviour { }
 
     public static partial class Debug
     {
@@ -127,7 +122,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static Vector3 acceleration { get; internal set; }
-        public static DeviceOrientation deviceOrientation { get; internal set; }
+        // No device here: its orientation stays Unknown (0).
+        public static DeviceOrientation deviceOrientation { get; }
     }
 
     public static partial class Screen

@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static implicit operator bool(Object o) => !IsNull(o);
-
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 
         public static void Destroy(Object obj)
@@ -38,8 +36,6 @@ namespace UnityEngine
         {
             if (!IsNull(obj)) UnityHost.DestroyNow(obj);
         }
-
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
@@ -77,8 +73,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public GameObject gameObject => this;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -167,11 +161,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform mParent;
 
-        public Transform parent
-        {
-            get => mParent;
-            set => SetParent(value, true);
-        }
+        public Transform parent => mParent;
 
         public Vector3 localPosition { get; set; }
 
@@ -280,63 +270,34 @@ namespace UnityEngine
     public sealed partial class Coroutine
     {
         readonly MonoBehaviour owner;
-        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        readonly IEnumerator routine;
         internal bool done;
         internal int lastFrame = -1;
         float waitUntil;
-        Coroutine waitFor;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            stack.Push(routine);
+            this.routine = routine;
         }
 
+        // Runs to the next yield: null waits a frame, WaitForSeconds waits that much game time.
         internal void Step()
         {
             lastFrame = UnityHost.frame;
-            if (Time.time < waitUntil || (waitFor != null && !waitFor.done)) return;
-            waitFor = null;
-            while (!done)
+            if (Time.time < waitUntil) return;
+            bool moved;
+            try
             {
-                if (stack.Count == 0)
-                {
-                    owner.StopCoroutine(this);
-                    return;
-                }
-                IEnumerator top = stack.Peek();
-                bool moved;
-                try
-                {
-                    moved = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    UnityHost.Report(e);
-                    owner.StopCoroutine(this);
-                    return;
-                }
-                if (!moved)
-                {
-                    stack.Pop();
-                    continue;
-                }
-                switch (top.Current)
-                {
-                    case WaitForSeconds w:
-                        waitUntil = Time.time + w.seconds;
-                        return;
-                    case IEnumerator nested:
-                        stack.Push(nested);
-                        continue;
-                    case Coroutine other:
-                        if (other.done) continue;
-                        waitFor = other;
-                        return;
-                    default:
-                        return;
-                }
+                moved = routine.MoveNext();
             }
+            catch (Exception e)
+            {
+                UnityHost.Report(e);
+                moved = false;
+            }
+            if (!moved) owner.StopCoroutine(this);
+            else if (routine.Current is WaitForSeconds w) waitUntil = Time.time + w.seconds;
         }
     }
 

@@ -34,7 +34,6 @@ namespace UnityEngine.UI
     {
         public string text { get; set; } = "";
         public int fontSize { get; set; } = 14;
-        public FontStyle fontStyle { get; set; }
         public Color color { get; set; } = Color.black;
     }
 

@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public static readonly List<string> Logs = new List<string>();
         public static readonly List<string> Errors = new List<string>();
-        public static int DefaultArrayLength = 4;
 
         public static IEnumerable<GameObject> Roots =>
             all.Where(g => !g.asset && !g.destroyed && g.transform.parent == null).ToList();
@@ -32,7 +31,6 @@ namespace UnityEngine
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
             Input.keysDown.Clear();
             Input.acceleration = Vector3.zero;
-            Input.deviceOrientation = DeviceOrientation.Unknown;
             Application.platform = RuntimePlatform.LinuxPlayer;
             Application.identifier = "com.games.client";
             Screen.Reset();
@@ -70,7 +68,6 @@ namespace UnityEngine
 
         public static void SetKeyDown(KeyCode key) => Input.keysDown.Add(key);
         public static void SetAcceleration(Vector3 value) => Input.acceleration = value;
-        public static void SetDeviceOrientation(DeviceOrientation value) => Input.deviceOrientation = value;
         public static void SetPlatform(RuntimePlatform value) => Application.platform = value;
         public static void SetIdentifier(string value) => Application.identifier = value;
 
@@ -117,7 +114,7 @@ namespace UnityEngine
                     f.SetValue(comp, Make(element, f.Name, go, sizes, path));
                     continue;
                 }
-                int n = sizes != null && sizes.TryGetValue(f.Name, out int size) ? size : DefaultArrayLength;
+                int n = sizes != null && sizes.TryGetValue(f.Name, out int size) ? size : 4;
                 Array items = Array.CreateInstance(element, n);
                 for (int i = 0; i < n; i++) items.SetValue(Make(element, f.Name + " (" + i + ")", go, sizes, path), i);
                 f.SetValue(comp, items);
