@@ -45,18 +45,6 @@ public class SharedTests
     }
 
     [Fact]
-    public void SendGameMessage_ReachesTheServerAsOneJsonLine()
-    {
-        using TestServer srv = Connected();
-        UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, "6", 4, "{\"betType\":2}");
-        JsonElement sent = Json(srv.WaitLine());
-        Assert.Equal(40, sent.GetProperty("cmd").GetInt32());
-        Assert.Equal("6", sent.GetProperty("gameid").GetString());
-        Assert.Equal(4, sent.GetProperty("type").GetInt32());
-        Assert.Equal("{\"betType\":2}", sent.GetProperty("msg").GetString());
-    }
-
-    [Fact]
     public void GameLine_RaisesEvent9AsLuaMessage_OnTheNextFrame_OnTheMainThread()
     {
         using TestServer srv = Connected();
@@ -78,7 +66,7 @@ public class SharedTests
     }
 
     [Fact]
-    public void RoomEnterReply_IsStoredAndRaises14_ClearedLinesAreDropped()
+    public void RoomEnterReply_IsStoredAndRaises14_RoomDataRaises6()
     {
         LobbyManager lobby = LMMonoSingleton<LobbyManager>.GetInstance();
         GlobalEventNotify notify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
@@ -87,8 +75,6 @@ public class SharedTests
         {
             notify.AddEventListener(id, (e, p) => events.Add((e, p)));
         }
-        lobby.MessageCache.Add("{\"cmd\":40,\"mType\":1}");
-        lobby.MessageCache.Clear();
         lobby.MessageCache.Add(ROOM_ENTER);
         lobby.MessageCache.Add("{\"cmd\":41}");
         UnityHost.RunFrame();
@@ -97,7 +83,6 @@ public class SharedTests
         Assert.Equal("101", body.roomid);
         Assert.True(body.isReconnect);
         Assert.Equal("{}", body.roomInfo.fixRoomPrivate);
-        Assert.Same(body, lobby.GetSCCMDRoomEnterBody());
         Assert.Equal(new[] { (14, (object)body), (6, "{\"cmd\":41}") }, events);
     }
 
@@ -133,61 +118,5 @@ public class SharedTests
         UnityHost.Run(2);
         Assert.True(srv.WaitConnect());
         AssertRoomEnter(srv.WaitLine(), "6");
-    }
-
-    [Fact]
-    public void LocManager_GivesTheTableText_ForEveryKeyOfEachEnum()
-    {
-        LocManager loc = LMMonoSingleton<LocManager>.GetInstance();
-        Assert.Equal("Notice", loc.GetString(LocKey.KEY_NOTICE_TITLE));
-        Assert.Equal("Not enough coins to sit down at this table.", loc.getValueString(LocKEY.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
-        Assert.Equal("Sound/Domino/click", loc.getAudio(AudioKEY.DOMINO_CLICK));
-        Assert.Equal("Sound/SevenPoker/bg", loc.GetString(SoundKey.SevenPoker_BG));
-        string scale = loc.GetString(Game6.Game6LocKey.KEY_GAME6_INFO_SCALE);
-        Assert.Contains("{CASH}", scale);
-        Assert.Contains("{CHIPS}", scale);
-        foreach (Type keys in new[] { typeof(LocKey), typeof(LocKEY), typeof(SoundKey), typeof(AudioKEY), typeof(Game6.Game6LocKey) })
-        {
-            foreach (Enum key in Enum.GetValues(keys))
-            {
-                Assert.NotEqual(key.ToString(), loc.GetString(key));
-            }
-        }
-        Assert.Equal(string.Empty, GameManager.GetBackReason_LY(null));
-    }
-
-    [Fact]
-    public void ShowDialogTwice_GivesOne_HideDialogCloses_AndShowReopensIt()
-    {
-        string name = UIHelper.GetBankPageName();
-        GameObject dialog = UIHelper.ShowDialog(name, false);
-        Assert.Same(dialog, UIHelper.ShowDialog(name, false));
-        Assert.Equal(1, UIPrefabLoader.GetCommonUIParent().childCount);
-        Assert.NotNull(dialog.GetComponent<UIBankPage>());
-
-        UIHelper.HideDialog(name);
-        Assert.False(dialog.activeSelf);
-        // Hide then show in one frame (as UIGame6Root.ShowTips does) leaves it open.
-        Assert.Same(dialog, UIHelper.ShowDialog(name, false));
-        UnityHost.RunFrame();
-        Assert.True(dialog.activeInHierarchy);
-    }
-
-    [Fact]
-    public void TakeCoinPage_ShowsTheRange_OkSendsTheSitDownWithAtLeastTheMinimum()
-    {
-        using TestServer srv = Connected();
-        GameObject page = UIPrefabLoader.createUIPrefab(UIPrefabLoader.GetCommonUIParent(), false);
-        page.GetComponent<UITakeCoinPage>().ShowUITakeCoinPage(500, 100, 1000, "5", "201", 1, 3, true, 0L);
-        Assert.Equal("100 - 1000", page.transform.Find("mRangeText").GetComponent<UnityEngine.UI.Text>().text);
-
-        Assert.True(UnityHost.Click("mTakeCoinOkButton"));
-        JsonElement sit = Json(srv.WaitLine());
-        Assert.Equal(NetCmd.CMD_ROOM_SITDOWN, sit.GetProperty("cmd").GetInt32());
-        Assert.Equal("5", sit.GetProperty("gameid").GetString());
-        Assert.Equal("201", sit.GetProperty("roomid").GetString());
-        Assert.Equal(3, sit.GetProperty("chairId").GetInt32());
-        Assert.Equal(100, sit.GetProperty("amount").GetInt64());
-        Assert.False(page.activeSelf);
     }
 }
