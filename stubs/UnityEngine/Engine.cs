@@ -169,8 +169,6 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
 
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (cache.TryGetValue((path, systemTypeInstance), out Object found) && found != null) return found;

@@ -32,11 +32,6 @@ namespace UnityEngine
             if (!IsNull(obj)) UnityHost.pendingDestroy.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) UnityHost.DestroyNow(obj);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
