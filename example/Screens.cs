@@ -10,7 +10,9 @@ public static class Screens
 {
     public static void SignIn()
     {
-        LMMonoSingleton<LoginManager>.GetInstance().SetAccount("u1", 100000);
+        LoginManager login = LMMonoSingleton<LoginManager>.GetInstance();
+        login.SetAccount("u1", 100000);
+        login.useBank = true;
     }
 
     public static void Start(string screen)
@@ -20,7 +22,7 @@ public static class Screens
         else StartPoint();
     }
 
-    static void StartGame6()
+    public static UIGame6Root StartGame6()
     {
         StateHelper.ChangeState("CStateGame", false);
         UnityHost.Create<Game6.UIGame6PositionChange>();
@@ -36,6 +38,7 @@ public static class Screens
         root.transform.Find("mCardPoker").SetParent(root.transform.Find("mCardPokerRoot"));
         root.transform.Find("mSprotPoker").SetParent(root.transform.Find("mSprotPokerRoot"));
         root.InitGame();
+        return root;
     }
 
     // The four pages and the history lists are in the scene, not in fields: the payout page comes

@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Hands the lines NetHelper received on to the screens, on the main thread, in Update: a
 /// room-enter reply is stored and raises event 14, a game message raises event 9 as a LuaMessage,
-/// a room-data update raises event 6.
+/// a room-data update stores its roomInfo in the room-enter reply and raises event 6.
 /// </summary>
 public class LobbyManager : MonoBehaviour
 {
@@ -67,6 +67,12 @@ public class LobbyManager : MonoBehaviour
                 notify.DispatchEvent(EVENT_GAME_MESSAGE, JsonUtility.FromJson<LuaMessage>(line));
                 break;
             case NetCmd.CMD_ROOM_DATA:
+                // A line without a roomInfo, or one before any room-enter reply, stores nothing.
+                FixRoomInfo roomInfo = JsonUtility.FromJson<SC_CMD_ROOM_ENTER_body>(line).roomInfo;
+                if (roomInfo != null && mRoomEnterBody != null)
+                {
+                    mRoomEnterBody.roomInfo = roomInfo;
+                }
                 notify.DispatchEvent(EVENT_ROOM_DATA, line);
                 break;
             default:

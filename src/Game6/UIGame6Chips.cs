@@ -94,13 +94,16 @@ namespace Game6
             mCashText.text = value.ToString();
             if (show)
             {
-                ShowCash();
+                mCashText.gameObject.SetActive(true);
             }
         }
 
+        /// <summary>
+        /// Shows the root's cash balance.
+        /// </summary>
         public void ShowCash()
         {
-            mCashText.gameObject.SetActive(true);
+            SetCash(UIGame6Root.GetInstance().CurCashCount, true);
         }
 
         public void HideCash()
@@ -121,8 +124,12 @@ namespace Game6
             }
         }
 
+        /// <summary>
+        /// The room's jackpots, the player's credit and the chips of the bet steps.
+        /// </summary>
         public void SetChipsInfo(SC_SUBS_GAME_STATUS status)
         {
+            SetTFCrditValue(status.nowPlayer.totalJetton, false, true, false, 0, -1, false);
             SetJappyValue(status.mWinGet);
             SetChipsCount(status.gameStatus, false, status.nowPlayer.betLists);
         }

@@ -54,9 +54,12 @@ namespace Game6
             SetActive(mSaveButton, false);
         }
 
+        /// <summary>
+        /// Step 1 is waiting for the start, when the player may call coins in.
+        /// </summary>
         public void ShowCoinButton(bool showIn, bool showOut, int step)
         {
-            SetActive(mCoinInButton, showIn);
+            SetActive(mCoinInButton, showIn || step == 1);
             SetActive(mCoinOutButton, showOut);
         }
 

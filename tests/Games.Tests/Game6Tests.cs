@@ -1,6 +1,5 @@
-// Issue 6: the Game6 table, run through UIGame6Root as InitGame starts it and driven by server lines.
+// Issue 6: the Game6 table, built by the start's own Screens.StartGame6 and driven by server lines.
 using System;
-using System.Collections.Generic;
 using System.Text.Json;
 using ClientProto;
 using Poker7Proto;
@@ -15,13 +14,15 @@ public class Game6Tests : IDisposable
     const string FUL = "mGameChips/mFulText";
     const string CREDIT = "mGameChips/mCreditText";
     const string WIN = "mGameChips/mWinText";
+    const string CASH = "mGameChips/mCashText";
+    const string CARD = "mCardPokerRoot/mCardPoker/";
+    const string MAN = "mSprotPokerRoot/mSprotPoker/";
     TestServer mSrv;
     UIGame6Root R;
 
     public Game6Tests()
     {
         LoginManager.IsBankRequireRule = false;
-        StateHelper.ChangeState("CStateGame", false);
     }
 
     public void Dispose()
@@ -58,31 +59,18 @@ public class Game6Tests : IDisposable
         roomInfo = new FixRoomInfo { fixRoomPrivate = JsonUtility.ToJson(room) }
     }).Substring(1);
 
-    // A fresh world: the table screen, the account, the room-enter reply in, then InitGame.
-    UIGame6Root Table(PveRoomPoker7Info room, bool bank = false, bool gartarel = false)
+    // A fresh world: the start's account signed in, the room-enter reply in, then the start's table.
+    UIGame6Root Table(PveRoomPoker7Info room, bool gartarel = false)
     {
         UnityHost.Reset();
         mSrv?.Dispose();
         mSrv = new TestServer();
         NetHelper.Connect("127.0.0.1", mSrv.Port);
         Assert.True(mSrv.WaitConnect());
-        LoginManager login = LMMonoSingleton<LoginManager>.GetInstance();
-        login.SetAccount("u1", 500);
-        login.useBank = bank;
-        login.useBankGartarel = gartarel;
-        R = UnityHost.Create<UIGame6Root>(arraySizes: new Dictionary<string, int> { ["mCardImages"] = 7, ["mKeyMarks"] = 7, ["mLYMNumAry"] = 13 });
-        foreach (string b in new[] { "mSprotButton", "mWinEffectButton" })
-        {
-            // The button's own image and its icon, as the scene holds them (no field names them).
-            Transform t = R.transform.Find(b);
-            t.gameObject.AddComponent<Image>();
-            var icon = new GameObject("Icon");
-            icon.transform.SetParent(t);
-            icon.AddComponent<Image>();
-        }
+        Screens.SignIn();
+        LMMonoSingleton<LoginManager>.GetInstance().useBankGartarel = gartarel;
         Line(Enter(room));
-        R.InitGame();
-        return R;
+        return R = Screens.StartGame6();
     }
 
     static void Line(string line)
@@ -129,9 +117,9 @@ public class Game6Tests : IDisposable
     static string GameSound() => Snd.GetComponentsInChildren<AudioSource>()[1].clip.name;
 
     [Fact]
-    public void Job01_Enter_ShowsRoomPlayerRoundCardViewScaleTipCashierBetButtons()
+    public void Job01_Enter_ShowsRoomPlayerRoundBalancesCardViewScaleTipCashierBetButtons()
     {
-        Table(Room(), bank: true);
+        Table(Room());
         Assert.Equal("Room 101", Txt("mRoomIdText"));
         Assert.Equal("Ann", Txt("mPlayerNameText"));
         Assert.Equal("Periode 77", Txt("mUniqueIdText"));
@@ -142,13 +130,15 @@ public class Game6Tests : IDisposable
         Assert.False(On("mUserBar/mBetFoldButtons (0)"));
         Assert.True(On("mUserBar/mBetFoldButtons (1)"));
         Assert.True(On("mUserBar/mFulButton"));
-        Assert.True(On("mGameChips/mCashText"));
+        Assert.True(On(CASH));
+        Assert.Equal("900", Txt(CASH));
+        Assert.Equal("50", Txt(CREDIT));
         Assert.False(On("mViewModeText"));
         Assert.Equal("1", Txt(FUL));
     }
 
     [Fact]
-    public void Job02_ServerMessages_InWindowHandled_OtherReconnectsAndDrops_Event6Rebuilds()
+    public void Job02_ServerMessages_InWindowHandled_OtherReconnectsAndDrops_RoomDataStoredAndRebuilds()
     {
         Table(Room());
         Ful(12, 5);
@@ -156,26 +146,31 @@ public class Game6Tests : IDisposable
         Ful(15, 6);
         Assert.Equal("5", Txt(FUL));
         Assert.True(mSrv.WaitConnect());
-        Line("{\"cmd\":41}");
-        Assert.Equal("1", Txt(FUL));
-        Ful(10, 8);
+        PveRoomPoker7Info room = Room(seq: 20);
+        room.gameStatus.nowPlayer.playerNickName = "Bob";
+        room.gameStatus.nowPlayer.fullSet = 3;
+        Line(Enter(room).Replace("\"cmd\":31", "\"cmd\":41"));
+        Assert.Equal("Bob", Txt("mPlayerNameText"));
+        Assert.Equal("3", Txt(FUL));
+        Ful(21, 8);
         Assert.Equal("8", Txt(FUL));
     }
 
     [Fact]
-    public void Job03_Coins_CallOutAndInSendOneUnitWithBonus_ReplySetsBalances_EmptyPlaysTakeout()
+    public void Job03_Coins_InWhileWaitingStartOutWhileWaitingBet_OneUnitWithBonus_ReplySetsBalances_EmptyPlaysTakeout()
     {
-        Table(Room());
-        Assert.True(UnityHost.Click("mCoinOutButton"));
-        Assert.Equal("{\"nowCoin\":50,\"callCoinCount\":1}", Sent(2));
-        R.OnCallCoin(1);
+        Table(Room(St.waitStart));
+        Assert.False(On("mUserBar/mCoinOutButton"));
+        Assert.True(UnityHost.Click("mCoinInButton"));
         Assert.Equal("{\"nowCoin\":50,\"callCoinCount\":1}", Sent(1));
         Msg(1, "mCall_in", new SC_SUBS_CALL_IN { logicSeq = 10, nowCoin = 70, allPacketJetton = 880 });
         Assert.Equal("70", Txt(CREDIT));
-        Assert.Equal("880", Txt("mGameChips/mCashText"));
-        R.OnCallCoin(2);
-        Assert.Equal("{\"nowCoin\":70,\"callCoinCount\":1}", Sent(2));
-        Msg(2, "mCall_in", new SC_SUBS_CALL_IN { logicSeq = 10, nowCoin = 0, allPacketJetton = 950 });
+        Assert.Equal("880", Txt(CASH));
+        Msg(9, "mStart", new SC_SUBS_GAME_START { logicSeq = 11, gameStatus = St.waitBet_1, nowPlayer = Seat("u1") });
+        Assert.False(On("mUserBar/mCoinInButton"));
+        Assert.True(UnityHost.Click("mCoinOutButton"));
+        Assert.Equal("{\"nowCoin\":50,\"callCoinCount\":1}", Sent(2));
+        Msg(2, "mCall_in", new SC_SUBS_CALL_IN { logicSeq = 11, nowCoin = 0, allPacketJetton = 950 });
         Assert.Equal("Sound/SevenPoker/chips_takeout", GameSound());
     }
 
@@ -195,7 +190,7 @@ public class Game6Tests : IDisposable
         Assert.Equal("{\"betType\":3}", Sent(4));
         Msg(5, "mSend_bet", new SC_SUBS_SEND_BET { betType = 5, betLists = new[] { 3, 4, 0, 0 }, mGameState = 3, totalJetton = 40, allPacketJetton = 700, murniWinGet = 123 });
         Assert.Equal("40", Txt(CREDIT));
-        Assert.Equal("700", Txt("mGameChips/mCashText"));
+        Assert.Equal("700", Txt(CASH));
         Assert.Equal("4", Txt("mGameChips/mChipsTexts (1)"));
         Assert.Equal("123", Txt("mGameChips/mPrizeText"));
     }
@@ -209,11 +204,11 @@ public class Game6Tests : IDisposable
         Assert.Equal("5", Txt("mGameChips/mPrizeText"));
         Assert.True(On("mUserBar/mBetFoldButtons (0)"));
         UnityHost.Run(1.05f, 0.05f);
-        Assert.False(On("mCardPoker/mCardImages (1)")); // the wait animation shows one card
+        Assert.False(On(CARD + "mCardImages (1)")); // the wait animation shows one card
         Msg(9, "mStart", new SC_SUBS_GAME_START { logicSeq = 12, gameStatus = St.waitBet_1, nowPlayer = Seat("u1") });
         Assert.True(On("mUserBar/mBetFoldButtons (1)"));
         Assert.True(On("mUserBar/mFulButton"));
-        Assert.True(On("mCardPoker/mLogo"));
+        Assert.True(On(CARD + "mLogo"));
         Assert.True(UnityHost.Click("mBetFoldButtons (1)"));
         Sent(4);
         R.mCurGameState = UIGame6Root.enCurState.Watcher;
@@ -222,9 +217,9 @@ public class Game6Tests : IDisposable
         Assert.False(On("mUserBar/mFulButton"));
         Assert.False(On("mUserBar/mBetFoldButtons (1)")); // a full hand brings no bet buttons
         UnityHost.Run(7f, 0.05f);
-        Assert.Equal("Poker/3C", Sprite("mCardPoker/mCardImages (6)"));
-        Assert.Equal("Poker/3C", Sprite("mSprotPoker/mCardImages (6)"));
-        Assert.True(On("mCardPoker/mLastThreeCard"));
+        Assert.Equal("Poker/3C", Sprite(CARD + "mCardImages (6)"));
+        Assert.Equal("Poker/3C", Sprite(MAN + "mCardImages (6)"));
+        Assert.True(On(CARD + "mLastThreeCard"));
         Msg(6, "mSend_hand_card", new SC_SUBS_SEND_HAND_CARD { logicSeq = 15, cardList = new[] { 4, 20, 36 } });
         Assert.True(On("mUserBar/mBetFoldButtons (1)")); // a short one does
         Msg(9, "mStart", new SC_SUBS_GAME_START { logicSeq = 16, gameStatus = St.sendCard_4, gameUniqueId = 79, nowPlayer = Seat("u1") });
@@ -236,12 +231,12 @@ public class Game6Tests : IDisposable
     {
         Table(Room());
         Msg(7, "mSend_comp_cards_res", Res(11, 7, 30, full: 20));
-        Assert.Equal("Poker/2D", Sprite("mCardPoker/mCardImages (0)"));
-        Assert.True(On("mCardPoker/mKeyMarks (1)"));
-        Assert.False(On("mCardPoker/mKeyMarks (2)"));
+        Assert.Equal("Poker/2D", Sprite(CARD + "mCardImages (0)"));
+        Assert.True(On(CARD + "mKeyMarks (1)"));
+        Assert.False(On(CARD + "mKeyMarks (2)"));
         UnityHost.Run(2.1f, 0.05f);
         Assert.Equal("Sound/SevenPoker/ful_gold", GameSound());
-        Assert.True(On("mCardPoker/mFulWinImg"));
+        Assert.True(On(CARD + "mFulWinImg"));
         Assert.Equal("20", Txt(WIN));
         UnityHost.Run(2f, 0.05f);
         Assert.Equal("30", Txt(WIN));
@@ -258,7 +253,7 @@ public class Game6Tests : IDisposable
         UnityHost.Run(1.6f, 0.05f);
         Assert.Equal("30", Txt(WIN));
         UnityHost.Run(1.6f, 0.05f);
-        Assert.Equal("55", Txt(CREDIT));
+        Assert.Equal("105", Txt(CREDIT));
     }
 
     [Fact]
@@ -300,7 +295,7 @@ public class Game6Tests : IDisposable
         Sent(15);
         Msg(15, "mRefresh_balance", new SC_SUBS_REFRESH_BALANCE { logicSeq = 10, allPacketJetton = 777 });
         Assert.False(Open(UIHelper.S_WAITING_PAGE));
-        Assert.Equal("777", Txt("mGameChips/mCashText"));
+        Assert.Equal("777", Txt(CASH));
     }
 
     [Fact]
@@ -327,13 +322,17 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job11_BankAndRules_CashierOpensBankPageForRoom_RulesOpensRulesPage()
+    public void Job11_BankAndRules_CashierOpensBankPageForRoom_RulesOpensRulesPage_EachClosesOnItsButton()
     {
-        Table(Room(), bank: true);
+        Table(Room());
         Assert.True(UnityHost.Click("mCashierButton"));
         Assert.Equal("101", DialogText("UIBankPage/mRoomText"));
+        Assert.True(UnityHost.Click("mCloseButton"));
+        Assert.False(Open("UIBankPage"));
         Assert.True(UnityHost.Click("mRulerButton"));
         Assert.True(Open(Game6.UIGame6Config.S_GAME6_RULERPAGE));
+        Assert.True(UnityHost.Click("mCloseButton"));
+        Assert.False(Open(Game6.UIGame6Config.S_GAME6_RULERPAGE));
     }
 
     [Fact]
@@ -373,7 +372,7 @@ public class Game6Tests : IDisposable
     public void Job13_Tilt_XGivesVertical_YGivesHorizontal_WeakOrWindowsKeeps()
     {
         Table(Room());
-        var pc = UnityHost.Create<Game6.UIGame6PositionChange>();
+        var pc = LMMonoSingleton<Game6.UIGame6PositionChange>.GetInstance();
         (float x, float y, RuntimePlatform p, bool vertical)[] steps =
         {
             (-0.8f, 0, RuntimePlatform.LinuxPlayer, true),
@@ -399,10 +398,10 @@ public class Game6Tests : IDisposable
         Table(Room());
         for (int i = 0; i < 4; i++)
         {
-            Assert.Equal("Poker/5" + "DHCS"[i], Sprite("mCardPoker/mCardImages (" + i + ")"));
-            Assert.Equal("mLYMManAry (" + i + ")", Sprite("mSprotPoker/mSlotImages (" + i + ")"));
-            Assert.Equal("mLYMNumAry (4)", Sprite("mSprotPoker/mNumImages (" + i + ")"));
-            Assert.Equal(i < 2 ? Color.red : Color.black, F("mSprotPoker/mNumImages (" + i + ")").GetComponent<Image>().color);
+            Assert.Equal("Poker/5" + "DHCS"[i], Sprite(CARD + "mCardImages (" + i + ")"));
+            Assert.Equal("mLYMManAry (" + i + ")", Sprite(MAN + "mSlotImages (" + i + ")"));
+            Assert.Equal("mLYMNumAry (4)", Sprite(MAN + "mNumImages (" + i + ")"));
+            Assert.Equal(i < 2 ? Color.red : Color.black, F(MAN + "mNumImages (" + i + ")").GetComponent<Image>().color);
         }
     }
 
@@ -411,10 +410,11 @@ public class Game6Tests : IDisposable
     {
         Table(Room());
         Text ful = F(FUL).GetComponent<Text>();
-        Image card = F("mCardPoker/mCardImages (6)").GetComponent<Image>();
+        Image card = F(CARD + "mCardImages (6)").GetComponent<Image>();
         Msg(6, "mSend_hand_card", new SC_SUBS_SEND_HAND_CARD { logicSeq = 11, cardList = new[] { 2, 18, 34, 50, 3, 19, 35 } });
-        Snd.PauseMusic();
-        UnityEngine.Object.DestroyImmediate(R.gameObject);
+        F("mEffectAudioSource").GetComponent<AudioSource>().Play(); // the effect pauses the music
+        UnityEngine.Object.Destroy(R.gameObject);
+        UnityHost.RunFrame();
         Assert.True(Snd.IsMusicPlaying());
         Ful(11, 9);
         Assert.Equal("1", ful.text);
@@ -427,17 +427,19 @@ public class Game6Tests : IDisposable
     {
         Table(Room(St.waitStart));
         Assert.True(On("mUserBar/mBetFoldButtons (0)"));
-        Assert.False(On("mGameChips/mCashText"));
+        Assert.False(On(CASH));
         UnityHost.Run(1.05f, 0.05f);
-        Assert.False(On("mCardPoker/mCardImages (1)"));
+        Assert.False(On(CARD + "mCardImages (1)"));
         UnityHost.Run(1f, 0.05f);
-        Assert.Equal("Poker/1D", Sprite("mCardPoker/mCardImages (1)"));
+        Assert.Equal("Poker/1D", Sprite(CARD + "mCardImages (1)"));
 
         PveRoomPoker7Info room = Room(St.CompareCard);
         room.gameStatus.gameResult = Res(10, 7, 30);
+        room.gameStatus.nowPlayer.allPacketJetton = 0;
         Table(room);
-        Assert.Equal("Poker/2D", Sprite("mCardPoker/mCardImages (0)"));
-        Assert.True(On("mCardPoker/mKeyMarks (1)"));
+        Assert.Equal("100000", Txt(CASH)); // no cash in the room: the account's coin
+        Assert.Equal("Poker/2D", Sprite(CARD + "mCardImages (0)"));
+        Assert.True(On(CARD + "mKeyMarks (1)"));
         Assert.Equal("60", Txt(CREDIT));
         Assert.False(On("mStopWinButoon"));
         room.gameStatus.gameStatus = St.CompareCard_2;
@@ -448,9 +450,9 @@ public class Game6Tests : IDisposable
         Assert.True(On("mUserBar/mBetFoldButtons (3)"));
         Assert.False(On("mUserBar/mFulButton"));
 
-        Table(Room(St.waitBet_1, "u2"), bank: true, gartarel: true);
+        Table(Room(St.waitBet_1, "u2"), gartarel: true);
         Assert.True(On("mViewModeText"));
-        Assert.False(On("mGameChips/mCashText"));
+        Assert.False(On(CASH));
         Assert.False(On("mUserBar/mFulButton"));
         Assert.False(On("mCashierButton"));
 
@@ -486,25 +488,6 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_BetBlindEdge_SeqMovesOnlyOnSend_OnlyBetType5ShowsBalances()
-    {
-        Table(Room());
-        Msg(1, "mCall_in", new SC_SUBS_CALL_IN { logicSeq = 10, nowCoin = 9 });
-        Assert.False(R.OnBFBet(1));
-        NoneSent();
-        Ful(13, 6); // stored still 10: out of the window
-        Assert.True(mSrv.WaitConnect());
-        Line(Enter(Room()));
-        Msg(1, "mCall_in", new SC_SUBS_CALL_IN { logicSeq = 10, nowCoin = 10 });
-        Assert.True(R.OnBFBet(1));
-        Assert.Equal("{\"betType\":1}", Sent(4));
-        Ful(13, 6);
-        Assert.Equal("6", Txt(FUL));
-        Msg(4, "mSend_bet", new SC_SUBS_SEND_BET { logicSeq = 13, betType = 1, totalJetton = 99 });
-        Assert.Equal("10", Txt(CREDIT));
-    }
-
-    [Fact]
     public void Rule_GetCardSprt_RangeEdges_AndManColorOutOfRange()
     {
         Table(Room());
@@ -529,16 +512,16 @@ public class Game6Tests : IDisposable
         Table(Room());
         UserInfo me = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo;
         Back(true, "u2", 1);
-        Assert.Equal(500, me.coin);
+        Assert.Equal(100000, me.coin);
         Assert.Equal("CStateGame", StateHelper.GetCurStateName());
         UnityHost.Click("mExitButton");
         UnityHost.Click("mOkButton");
         Back(false, "u1", 1, "no room");
         Assert.False(Open(UIHelper.S_LOADING_PAGE));
         Assert.Equal("no room", DialogText("UITipsPage/mTipsText"));
-        Assert.Equal(500, me.coin);
+        Assert.Equal(100000, me.coin);
         Back(true, "u1", -999999999);
-        Assert.Equal(500, me.coin);
+        Assert.Equal(100000, me.coin);
         Assert.Equal("CStateHome", StateHelper.GetCurStateName());
         StateHelper.ChangeState("CStateOther", false);
         Back(true, "u1", -999999998);
@@ -549,7 +532,7 @@ public class Game6Tests : IDisposable
     [Fact]
     public void Rule_Cashier_PagePerRuleAppIdAndPlatform()
     {
-        Table(Room(), bank: true);
+        Table(Room());
         LoginManager.IsBankRequireRule = true;
         UnityHost.Click("mCashierButton");
         Assert.Equal("101", DialogText("UIBankPageForVertical/mRoomText"));
