@@ -62,16 +62,21 @@ public static class Screens
         return pages;
     }
 
-    // The seven seats are in the scene, named PlayerInfo_N (N); each starts as an empty chair.
-    static void StartPoint()
+    // The seven seats are in the scene, named PlayerInfo_N (N), each button inside its panel. The
+    // user entering is not seated yet: the room's seats show in watch mode, placed, as empty chairs.
+    public static RootForPointGame StartPoint()
     {
         string room = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomid;
         RootForPointGame root = UnityHost.Create<RootForPointGame>(null, null, new Dictionary<string, int> { { "mPlayerGameObjects", 7 }, { "mPlayerPositions", 7 } });
         for (int i = 0; i < 7; i++)
         {
             UIPointPlayer seat = UnityHost.Create<UIPointPlayer>("PlayerInfo_" + i + " (" + i + ")", root.getPlayerGameObject(i).transform);
-            seat.setPlayerView(PlayerMode.enPlayerMode_Game, true);
+            foreach (string panel in new[] { "mSitdown", "mInvite" })
+                seat.transform.Find(panel + "Button").SetParent(seat.transform.Find(panel + "RootObj"));
+            seat.setPlayerView(PlayerMode.enPlayerMode_Watch, i < root.getRoomPlayerCount());
+            seat.setSeatNumber();
             seat.setPlayerInfo(null, i, room);
         }
+        return root;
     }
 }

@@ -4,8 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The buy-in page before sitting down: shows the balance and the room's range; OK sends the
-/// sit-down request with the amount for the game, room and chair it was opened for.
+/// The buy-in page before sitting down: shows the balance and the room's range, lets the player
+/// step the amount by the room's minimum; OK sends the sit-down request with the amount for the
+/// game, room and chair it was opened for.
 /// </summary>
 public class UITakeCoinPage : MonoBehaviour
 {
@@ -19,8 +20,14 @@ public class UITakeCoinPage : MonoBehaviour
     private Button mTakeCoinOkButton;
     [SerializeField]
     private Button mTakeCoinCancelButton;
+    [SerializeField]
+    private Button mAmountUpButton;
+    [SerializeField]
+    private Button mAmountDownButton;
 
     private long mAmount;
+    private long mMin;
+    private long mMax;
     private string mGameId;
     private string mRoomId;
     private int mChairId;
@@ -29,20 +36,30 @@ public class UITakeCoinPage : MonoBehaviour
     {
         mTakeCoinOkButton.onClick.AddListener(OnOkButton);
         mTakeCoinCancelButton.onClick.AddListener(Close);
+        mAmountUpButton.onClick.AddListener(() => StepAmount(mMin));
+        mAmountDownButton.onClick.AddListener(() => StepAmount(-mMin));
     }
 
     /// <summary>
-    /// The amount starts at the one given, at least the room's minimum; type and flag change
-    /// nothing here.
+    /// The amount starts at the one given, at least the room's minimum, and stays within the
+    /// minimum and the lower of the maximum and the balance; type and flag change nothing here.
     /// </summary>
     public void ShowUITakeCoinPage(long total, long min, long max, string gameId, string roomId, int type, int chairId, bool flag, long amount)
     {
         mGameId = gameId;
         mRoomId = roomId;
         mChairId = chairId;
-        mAmount = Math.Max(amount, min);
+        mMin = min;
+        mMax = Math.Min(max, total);
+        mAmount = amount;
         mBalanceText.text = total.ToString();
         mRangeText.text = min + " - " + max;
+        StepAmount(0);
+    }
+
+    void StepAmount(long step)
+    {
+        mAmount = Math.Max(mMin, Math.Min(mMax, mAmount + step));
         mAmountText.text = mAmount.ToString();
     }
 

@@ -52,7 +52,7 @@ namespace PointGame
 
         private FixRoomTexasInfo GetFixRoomInfo()
         {
-            return JsonUtility.FromJson<FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetSCCMDRoomEnterBody().roomInfo.fixRoomPrivate);
+            return JsonUtility.FromJson<FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
         }
     }
 }

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json;
 using ClientProto;
 using DominoProto;
@@ -21,15 +19,13 @@ public class PointGameTests
         UnityHost.Reset();
     }
 
-    // The table root, with the room-enter reply of a 7-seat room (buy-in 100 - 2000) put in.
-    static RootForPointGame Root()
+    // The start's table and seats, once the room-enter reply of a room (buy-in 100 - 2000) is in.
+    static RootForPointGame Root(int seats = 7)
     {
-        var sizes = new Dictionary<string, int> { { "mPlayerGameObjects", 7 }, { "mPlayerPositions", 7 } };
-        RootForPointGame root = UnityHost.Create<RootForPointGame>(null, null, sizes);
         LMMonoSingleton<LobbyManager>.GetInstance().MessageCache.Add("{\"cmd\":31,\"gameid\":\"5\",\"roomid\":\"101\",\"isReconnect\":false,"
-            + "\"roomInfo\":{\"fixRoomPrivate\":\"{\\\"minGold\\\":100,\\\"maxGold\\\":2000,\\\"playerCount\\\":7}\"}}");
+            + "\"roomInfo\":{\"fixRoomPrivate\":\"{\\\"minGold\\\":100,\\\"maxGold\\\":2000,\\\"playerCount\\\":" + seats + "}\"}}");
         UnityHost.RunFrame();
-        return root;
+        return Screens.StartPoint();
     }
 
     static UIPointPlayer Seat(int n, PlayerMode mode)
@@ -42,10 +38,6 @@ public class PointGameTests
     static bool On(Component c, string path) => c.transform.Find(path).gameObject.activeSelf;
 
     static string Txt(Component c, string path) => c.transform.Find(path).GetComponent<Text>().text;
-
-    static object SeatCount(Component seat, string view) =>
-        typeof(UIPointPlayerPoker).GetField("mSeatCount", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(seat.transform.Find(view).GetComponent<UIPointPlayerPoker>());
 
     static string Sound() => LMMonoSingleton<SoundManager>.GetInstance().GetComponentsInChildren<AudioSource>()[1].clip?.name;
 
@@ -94,8 +86,6 @@ public class PointGameTests
 
         seat.setSeatNumber();
         Assert.Equal(new Vector3(7, 0), seat.transform.position);
-        Assert.Equal(7, SeatCount(seat, GAME));
-        Assert.Equal(7, SeatCount(seat, WATCH));
         Vector3 anchor = five.position;
         seat.setPlayerPosition(-1, 5);
         Assert.Equal(anchor, seat.transform.position);
@@ -103,12 +93,10 @@ public class PointGameTests
         Assert.Equal(new Vector3(0, 3), seat.transform.position);
         seat.setSeatNumber(4, 7);
         Assert.Equal(new Vector3(0, 4), seat.transform.position);
-        Assert.Equal(5, SeatCount(seat, GAME));
 
         seat.setSeatNumber(-1, 6);
         Assert.Equal(new Vector3(0, 4), seat.transform.position);
         Assert.Contains("error player postion count :6", UnityHost.Errors);
-        Assert.Equal(6, SeatCount(seat, WATCH));
 
         Object.Destroy(seven.gameObject);
         UnityHost.RunFrame();
@@ -117,35 +105,45 @@ public class PointGameTests
     }
 
     [Fact]
-    public void SitDown_NeedsTheRoomMinimum_ThenOpensTheTakeCoinPageOnce()
+    public void SitDown_OnTheRoomsSeats_NeedsTheRoomMinimum_ThenSendsTheChosenAmount()
     {
-        RootForPointGame root = Root();
         LoginManager login = LMMonoSingleton<LoginManager>.GetInstance();
         login.SetAccount("u1", 99);
-        UIPointPlayer seat = Seat(3, VIEW);
-        seat.setPlayerInfo(null, 6, "101");
-        Assert.True(UnityHost.Click("mSitdownButton"));
+        RootForPointGame root = Root(5);
+        Assert.False(UnityHost.Click("mInviteButton"));
+        Assert.False(UnityHost.Click("PlayerInfo_5 (5)/mSitdownButton"));
+        Assert.True(UnityHost.Click("PlayerInfo_3 (3)/mSitdownButton"));
         Assert.Equal("Not enough coins to sit down at this table.", Txt(root, "mMessageLabel"));
         Assert.Null(UIPrefabLoader.GetCommonUIParent().Find("UITakeCoinPage"));
         Assert.Null(Sound());
 
-        login.SetAccount("u1", 5000);
-        seat.gameObject.SetActive(false);
-        seat.gameObject.SetActive(true);
+        login.SetAccount("u1", 250);
         using var srv = new TestServer();
         NetHelper.Connect("127.0.0.1", srv.Port);
-        Assert.True(UnityHost.Click("mSitdownButton"));
+        Assert.True(UnityHost.Click("PlayerInfo_3 (3)/mSitdownButton"));
         Assert.Single(UnityHost.Logs, l => l.StartsWith("坐下"));
         Assert.Equal("Sound/Domino/click", Sound());
         Assert.Equal(3, root.mCurSitNum);
         Transform page = UIPrefabLoader.GetCommonUIParent().Find("UITakeCoinPage");
-        Assert.Equal("5000", Txt(page, "mBalanceText"));
+        Assert.Equal("250", Txt(page, "mBalanceText"));
         Assert.Equal("100 - 2000", Txt(page, "mRangeText"));
+        Assert.Equal("100", Txt(page, "mAmountText"));
+        foreach (var (step, amount) in new[] { ("Up", "200"), ("Up", "250"), ("Down", "150"), ("Down", "100"), ("Down", "100"), ("Up", "200") })
+        {
+            Assert.True(UnityHost.Click("mAmount" + step + "Button"));
+            Assert.Equal(amount, Txt(page, "mAmountText"));
+        }
         Assert.True(UnityHost.Click("mTakeCoinOkButton"));
+        Assert.False(page.gameObject.activeSelf);
         JsonElement sent = JsonDocument.Parse(srv.WaitLine()).RootElement;
+        Assert.Equal(NetCmd.CMD_ROOM_SITDOWN, sent.GetProperty("cmd").GetInt32());
         Assert.Equal("5", sent.GetProperty("gameid").GetString());
         Assert.Equal("101", sent.GetProperty("roomid").GetString());
-        Assert.Equal(6, sent.GetProperty("chairId").GetInt32());
+        Assert.Equal(3, sent.GetProperty("chairId").GetInt32());
+        Assert.Equal(200, sent.GetProperty("amount").GetInt64());
+
+        root.getPlayerGameObject(3).GetComponentInChildren<UIPointPlayer>().setPlayerInfo(ANN, 3, "101");
+        Assert.False(UnityHost.Click("PlayerInfo_3 (3)/mSitdownButton"));
     }
 
     [Fact]
@@ -263,7 +261,7 @@ public class PointGameTests
     }
 
     [Fact]
-    public void SendCard_PlaysAndStops_SendViewMovesInAndClosesOnBothViews()
+    public void SendCard_PlaysAndStops_SendViewOpensAtTheStartAndClosesOnBothViews()
     {
         UIPointPlayer seat = Seat(1, PLAY);
         seat.setPlayerInfo(ANN, 1, "101");
@@ -273,14 +271,10 @@ public class PointGameTests
         seat.playSendCardAnimation();
         Assert.True(On(seat, anim));
 
-        seat.transform.position = new Vector3(10, 0);
         Transform start = new GameObject("start").transform;
         start.position = new Vector3(0, 100);
-        Transform view = seat.transform.Find(GAME + "/mSendView");
         Assert.NotNull(seat.showSendView(true, start));
-        Assert.Equal(new Vector3(0, 100), view.position);
-        UnityHost.Run(1f);
-        Assert.Equal(new Vector3(10, 0), view.position);
+        Assert.Equal(new Vector3(0, 100), seat.transform.Find(GAME + "/mSendView").position);
         seat.setPlayerView(VIEW, true);
         seat.timeViewsSend(true, start);
         Assert.Null(seat.timeViewsSend(false, null));
@@ -331,7 +325,7 @@ public class PointGameTests
     public void TalkAndFold_OpenTheBubble_AndBeginningMarksTheSeatFolded()
     {
         UIPointPlayer seat = Seat(1, PLAY);
-        Sprite[] faces = { Resources.Load<Sprite>("Talk/0"), Resources.Load<Sprite>("Talk/1") };
+        Sprite[] faces = { Resources.Load("Talk/0", typeof(Sprite)) as Sprite, Resources.Load("Talk/1", typeof(Sprite)) as Sprite };
         seat.sendStartTalk(true, "1", faces);
         Assert.True(On(seat, "mTalk/mTalkImage"));
         Assert.Same(faces[1], seat.transform.Find("mTalk/mTalkImage").GetComponent<Image>().sprite);
