@@ -18,12 +18,17 @@ public class HistoryData
 }
 
 /// <summary>
-/// The room's private data (roomInfo.fixRoomPrivate of the room-enter reply).
+/// The room's private data (roomInfo.fixRoomPrivate of the room-enter reply): the status, the
+/// texts of the payout, statistic and limit pages and a history record, each one optional.
 /// </summary>
 [Serializable]
 public class Game7RoomInfo
 {
     public Game7Def.Game7Status status;
+    public string payout;
+    public string statistic;
+    public string limit;
+    public HistoryData history;
 }
 
 /// <summary>

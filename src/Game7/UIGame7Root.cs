@@ -5,39 +5,57 @@ using UnityEngine.UI;
 namespace Game7
 {
 /// <summary>
-/// Root of the Game7 screen: starts the data pages and keeps the room's status from the room data.
+/// Root of the Game7 screen: starts the data pages, switches them from its page buttons, and keeps
+/// the room's status from the room data, handing the pages their data from it.
 /// </summary>
 public class UIGame7Root : MonoBehaviour
 {
+    const int EVENT_ROOM_DATA = 6;
     const int EVENT_ROOM_ELEMENT = 14;
     const int MSG_HISTORY_DETAIL = 1;
 
     public static UIGame7Root Instance;
 
     [SerializeField] private UIGame7DataBase mDataBase;
+    [SerializeField] private Button mPayoutButton;
+    [SerializeField] private Button mStatisticButton;
+    [SerializeField] private Button mHistoryButton;
+    [SerializeField] private Button mLimitButton;
     private Game7RoomInfo mRoomInfo = new Game7RoomInfo();
     private string GameId;
 
     private void Awake()
     {
         Instance = this;
+        // A tap on the page already showing closes it.
+        mPayoutButton.onClick.AddListener(() => mDataBase.SwitchDataPage(UIGame7DataBase.enDataPageType.Payout, true));
+        mStatisticButton.onClick.AddListener(() => mDataBase.SwitchDataPage(UIGame7DataBase.enDataPageType.Statistic, true));
+        mHistoryButton.onClick.AddListener(() => mDataBase.SwitchDataPage(UIGame7DataBase.enDataPageType.History, true));
+        mLimitButton.onClick.AddListener(() => mDataBase.SwitchDataPage(UIGame7DataBase.enDataPageType.Limit, true));
     }
 
     private void Start()
     {
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_DATA, HandleUpdateRoomElementDataEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_ELEMENT, HandleUpdateRoomElementDataEvent);
-        ExecRoomEnterBody();
+        // The pages are found before the room data is handed to them.
         mDataBase.MyStart();
+        ExecRoomEnterBody();
     }
 
     private void OnDestroy()
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_DATA, HandleUpdateRoomElementDataEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_ELEMENT, HandleUpdateRoomElementDataEvent);
         }
     }
 
+    /// <summary>
+    /// Both the room-enter reply (14) and a room-data update (6) leave the room data in the stored
+    /// room-enter reply.
+    /// </summary>
     void HandleUpdateRoomElementDataEvent(int key, object param)
     {
         ExecRoomEnterBody();
@@ -52,6 +70,26 @@ public class UIGame7Root : MonoBehaviour
         }
         GameId = entctx.gameid;
         mRoomInfo = JsonUtility.FromJson<Game7RoomInfo>(entctx.roomInfo.fixRoomPrivate);
+        mDataBase.ShowDefaultPage();
+        SetPageData(UIGame7DataBase.enDataPageType.Payout, mRoomInfo.payout);
+        SetPageData(UIGame7DataBase.enDataPageType.Statistic, mRoomInfo.statistic);
+        SetPageData(UIGame7DataBase.enDataPageType.Limit, mRoomInfo.limit);
+        // History rows are only written while the history page shows.
+        if (mDataBase.CurIsHistoryPageOpen())
+        {
+            SetPageData(UIGame7DataBase.enDataPageType.History, mRoomInfo.history);
+        }
+    }
+
+    /// <summary>
+    /// Data the room data does not carry leaves the page as it is.
+    /// </summary>
+    void SetPageData(UIGame7DataBase.enDataPageType pageType, object data)
+    {
+        if (data != null)
+        {
+            mDataBase.SetPageData(pageType, data);
+        }
     }
 
     public Game7Def.Game7Status GetCurScenceStatus()

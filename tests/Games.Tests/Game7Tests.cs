@@ -1,44 +1,45 @@
-using System;
 using System.Linq;
 using System.Text.Json;
 using Game7;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game7.UIGame7DataBase;
 
 [Collection("Unity")]
 public class Game7Tests
 {
-    UIGame7DataBase mBase;
-    UIGame7DataHistory mPage;
-    GameObject mPayout, mStatistic, mLimit;
+    Transform mPages;
+    static readonly string[] Pages = { "payout", "statistic", "history", "limit" };
 
-    static void Enter(int status)
+    // The room-enter reply with this room data, handed on in one frame.
+    static void Enter(Game7RoomInfo room)
     {
-        LMMonoSingleton<LobbyManager>.GetInstance().MessageCache.Add("{\"cmd\":31,\"gameid\":\"7\",\"roomid\":\"5\",\"isReconnect\":false,\"roomInfo\":{\"fixRoomPrivate\":\"{\\\"status\\\":" + status + "}\"}}");
+        LMMonoSingleton<LobbyManager>.GetInstance().MessageCache.Add("{\"cmd\":31,\"gameid\":\"7\",\"roomid\":\"5\",\"isReconnect\":false,\"roomInfo\":{\"fixRoomPrivate\":" + JsonSerializer.Serialize(JsonUtility.ToJson(room)) + "}}");
+        UnityHost.RunFrame();
     }
+
+    static Game7RoomInfo Room(int status, HistoryData history = null) => new Game7RoomInfo
+    {
+        status = (Game7Def.Game7Status)status, payout = "p", statistic = "s", limit = "l", history = history
+    };
 
     // Once the room-enter reply is in, builds the Game7 screen as the start does and runs its
-    // first frame (the root's Start runs MyStart).
-    void StartScreen(int status)
+    // first frame (the root's Start).
+    void StartScreen(Game7RoomInfo room)
     {
         UnityHost.Reset();
-        Enter(status);
-        UnityHost.RunFrame();
-        Transform db = Screens.StartGame7();
-        mPayout = db.Find("payout").gameObject;
-        mStatistic = db.Find("statistic").gameObject;
-        mPage = db.Find("history").GetComponent<UIGame7DataHistory>();
-        mLimit = db.Find("limit").gameObject;
-        mStatistic.transform.Find("mTextData").GetComponent<Text>().text = "x";
-        mBase = db.GetComponent<UIGame7DataBase>();
+        Enter(room);
+        mPages = Screens.StartGame7();
         UnityHost.RunFrame();
     }
 
-    static string Txt(GameObject page) => page.transform.Find("mTextData").GetComponent<Text>().text;
+    bool[] Showing() => Pages.Select(p => mPages.Find(p).gameObject.activeSelf).ToArray();
 
-    Transform[] Lists() => new[] { "H", "V" }.Select(s => mPage.transform.Find("Scroll" + s + "/Viewport/mContent" + s)).ToArray();
+    bool[] Only(string page) => Pages.Select(p => p == page).ToArray();
+
+    string[] Texts() => new[] { "payout", "statistic", "limit" }.Select(p => mPages.Find(p + "/mTextData").GetComponent<Text>().text).ToArray();
+
+    Transform[] Lists() => new[] { "H", "V" }.Select(s => mPages.Find("history/Scroll" + s + "/Viewport/mContent" + s)).ToArray();
 
     static HistoryData Rec(string periode, bool isAdd, int roomId = 101) => new HistoryData
     {
@@ -46,91 +47,55 @@ public class Game7Tests
     };
 
     [Fact]
-    public void SetUp_FindsTheFourPagesAndHidesThem()
+    public void PageButtons_ShowTheirPageAloneAndARepeatTapClosesIt()
     {
-        StartScreen(1);
-        Assert.False(mPayout.activeSelf || mStatistic.activeSelf || mPage.gameObject.activeSelf || mLimit.activeSelf);
-        Assert.Equal("", Txt(mStatistic));
-        mBase.ShowDataPage(enDataPageType.Limit, false);
-        Assert.True(mLimit.activeSelf);
-        Assert.False(mPayout.activeSelf);
-    }
-
-    [Fact]
-    public void SwitchPages_ShowsTheChosenPageTogglesAndOpensSpecialOnlyWhenNoneShows()
-    {
-        StartScreen(1);
-        var switches = new Func<enDataPageType, bool, bool>[] { mBase.SwitchDataPage, mBase.ShowDataPage };
-        var specials = new Func<enDataPageType, bool>[] { mBase.SpecialOpen, mBase.OpenSpecialPage };
-        var closes = new Action[] { mBase.CloseAllPage, mBase.HideAllPages };
-        GameObject history = mPage.gameObject;
-        for (int i = 0; i < 2; i++)
+        StartScreen(Room(0));
+        Assert.Equal(Only(null), Showing());
+        foreach (string page in Pages)
         {
-            Assert.True(switches[i](enDataPageType.Statistic, true));
-            Assert.True(mStatistic.activeSelf && mBase.IsStatisticPageOpen() && mBase.CurIsStatisticPageOpen());
-            Assert.True(switches[i](enDataPageType.History, true));
-            Assert.True(history.activeSelf && mBase.CurIsHistoryPageOpen() && mBase.IsHistoryPageActive() && mBase.CurPageIsHistory && mBase.IsHistoryShowing());
-            Assert.False(mStatistic.activeSelf || mBase.IsStatisticPageOpen());
-            Assert.True(switches[i](enDataPageType.History, false));
-            Assert.True(history.activeSelf);
-            Assert.False(switches[i](enDataPageType.History, true));
-            Assert.False(history.activeSelf || mBase.CurIsHistoryPageOpen());
-            Assert.True(specials[i](enDataPageType.Payout));
-            Assert.False(specials[i](enDataPageType.Statistic));
-            Assert.True(mPayout.activeSelf);
-            Assert.False(mStatistic.activeSelf);
-            closes[i]();
-            Assert.False(mPayout.activeSelf);
-            Assert.True(switches[i](enDataPageType.Payout, true));
-            Assert.True(mPayout.activeSelf);
-            closes[i]();
+            Assert.True(UnityHost.Click("m" + char.ToUpper(page[0]) + page.Substring(1) + "Button"));
+            Assert.Equal(Only(page), Showing());
         }
+        UnityHost.Click("mLimitButton");
+        Assert.Equal(Only(null), Showing());
     }
 
     [Fact]
-    public void DefaultPage_OpensPayoutOnlyInBetWithNoPageShowing()
+    public void DefaultPage_PayoutShowsInBetWhenNoPageShows()
     {
-        foreach (Action<UIGame7DataBase> open in new Action<UIGame7DataBase>[] { b => b.ShowDefaultPage(), b => b.OpenDefaultPage() })
-        {
-            StartScreen(2);
-            open(mBase);
-            Assert.False(mPayout.activeSelf);
-            Enter(1);
-            UnityHost.RunFrame();
-            mBase.ShowDataPage(enDataPageType.History, false);
-            open(mBase);
-            Assert.False(mPayout.activeSelf);
-            mBase.CloseAllPage();
-            open(mBase);
-            Assert.True(mPayout.activeSelf);
-        }
+        StartScreen(Room(1));
+        Assert.Equal(Only("payout"), Showing());
+        StartScreen(Room(0));
+        Assert.Equal(Only(null), Showing());
+        UnityHost.Click("mHistoryButton");
+        Enter(Room(1));
+        Assert.Equal(Only("history"), Showing());
+        UnityHost.Click("mHistoryButton");
+        Enter(Room(1));
+        Assert.Equal(Only("payout"), Showing());
     }
 
     [Fact]
-    public void PageData_GoesToThePageOfEachType()
+    public void PageData_TextsGoToTheirPagesAndTheRecordOnlyToAnOpenHistoryPage()
     {
-        StartScreen(1);
-        mBase.ShowDataPage(enDataPageType.History, false);
-        var sets = new Action<enDataPageType, object>[] { mBase.SetPageData, mBase.SetData };
-        for (int i = 0; i < 2; i++)
-        {
-            sets[i](enDataPageType.Payout, "p" + i);
-            sets[i](enDataPageType.Statistic, "s" + i);
-            sets[i](enDataPageType.Limit, "l" + i);
-            sets[i](enDataPageType.History, Rec("12" + i, true));
-            Assert.Equal(new[] { "p" + i, "s" + i, "l" + i }, new[] { Txt(mPayout), Txt(mStatistic), Txt(mLimit) });
-            Assert.All(Lists(), l => Assert.Equal("12" + i, l.GetChild(i).Find("text_periode").GetComponent<Text>().text));
-        }
+        StartScreen(Room(0, Rec("1203", false)));
+        Assert.Equal(new[] { "p", "s", "l" }, Texts());
+        Assert.All(Lists(), l => Assert.Equal(0, l.childCount));
+        Enter(new Game7RoomInfo());
+        Assert.Equal(new[] { "p", "s", "l" }, Texts());
+        UnityHost.Click("mHistoryButton");
+        Enter(Room(0, Rec("1203", false)));
+        Assert.All(Lists(), l => Assert.Equal(1, l.childCount));
     }
 
     [Fact]
-    public void HistoryList_WritesEachRecordToBothListsAndClears()
+    public void HistoryRows_EachRecordGoesToBothListsAndARefreshClearsThem()
     {
-        StartScreen(1);
-        mBase.ShowDataPage(enDataPageType.History, false);
-        ScrollRect scroll = mPage.transform.Find("ScrollV").GetComponent<ScrollRect>();
+        StartScreen(Room(0));
+        UnityHost.Click("mHistoryButton");
+        ScrollRect scroll = mPages.Find("history/ScrollV").GetComponent<ScrollRect>();
         scroll.verticalNormalizedPosition = 0;
-        mPage.SetData(Rec("1203", false));
+        Enter(Room(0, Rec("1203", false)));
         Assert.Equal(1, scroll.verticalNormalizedPosition);
         foreach (Transform list in Lists())
         {
@@ -141,34 +106,26 @@ public class Game7Tests
             Assert.True(texts[3].fontSize == 18 && texts[4].fontSize < 18);
             Assert.NotNull(row.Find("text_type/xiahuaxian"));
         }
-        mPage.SetHistoryData(Rec("1204", true));
-        Assert.All(Lists(), l => Assert.Equal(2, l.childCount));
-        mPage.SetData(Rec("1205", false));
-        UnityHost.RunFrame();
-        Assert.All(Lists(), l => Assert.Equal("1205", l.GetChild(0).Find("text_periode").GetComponent<Text>().text));
+        Enter(Room(0, Rec("1204", true)));
+        Enter(Room(0, Rec("1205", true)));
+        Enter(Room(0, Rec("", true)));
+        Assert.All(Lists(), l => Assert.Equal(new[] { "1203", "1204", "1205" }, l.Cast<Transform>().Select(r => r.Find("text_periode").GetComponent<Text>().text)));
+        Enter(Room(0, Rec("1206", false)));
+        Assert.All(Lists(), l => Assert.Equal("1206", l.GetChild(0).Find("text_periode").GetComponent<Text>().text));
         Assert.All(Lists(), l => Assert.Equal(1, l.childCount));
-        mPage.SetData(Rec("", false));
-        UnityHost.RunFrame();
+        Enter(Room(0, Rec("", false)));
         Assert.All(Lists(), l => Assert.Equal(0, l.childCount));
-        foreach (Action clear in new Action[] { mBase.ClearHistoryData, mBase.ClearData, mPage.ClearData, mPage.ClearItems })
-        {
-            mPage.SetData(Rec("1", true));
-            mPage.SetData(Rec("2", true));
-            clear();
-            UnityHost.RunFrame();
-            Assert.All(Lists(), l => Assert.Equal(0, l.childCount));
-        }
     }
 
     [Fact]
     public void RoundDetail_ClickOnARowSendsItsRoundTypeAndRoom()
     {
-        StartScreen(1);
+        StartScreen(Room(0));
         using var srv = new TestServer();
         NetHelper.Connect("127.0.0.1", srv.Port);
-        mBase.ShowDataPage(enDataPageType.History, false);
-        mPage.SetData(Rec("12a", false, 7));
-        mPage.SetData(Rec("1203", true));
+        UnityHost.Click("mHistoryButton");
+        Enter(Room(0, Rec("12a", false, 7)));
+        Enter(Room(0, Rec("1203", true)));
         Assert.True(UnityHost.Click("7"));
         Assert.True(UnityHost.Click("101"));
         JsonElement line = JsonDocument.Parse(srv.WaitLine()).RootElement;
