@@ -67,12 +67,7 @@ public class LobbyManager : MonoBehaviour
                 notify.DispatchEvent(EVENT_GAME_MESSAGE, JsonUtility.FromJson<LuaMessage>(line));
                 break;
             case NetCmd.CMD_ROOM_DATA:
-                // A line without a roomInfo, or one before any room-enter reply, stores nothing.
-                FixRoomInfo roomInfo = JsonUtility.FromJson<SC_CMD_ROOM_ENTER_body>(line).roomInfo;
-                if (roomInfo != null && mRoomEnterBody != null)
-                {
-                    mRoomEnterBody.roomInfo = roomInfo;
-                }
+                mRoomEnterBody.roomInfo = JsonUtility.FromJson<SC_CMD_ROOM_ENTER_body>(line).roomInfo;
                 notify.DispatchEvent(EVENT_ROOM_DATA, line);
                 break;
             default:

@@ -11,10 +11,11 @@ public class Game7Tests
     Transform mPages;
     static readonly string[] Pages = { "payout", "statistic", "history", "limit" };
 
-    // The room-enter reply with this room data, handed on in one frame.
-    static void Enter(Game7RoomInfo room)
+    // The room-enter reply (or with cmd 41 a room-data update) with this room data, handed on in
+    // one frame.
+    static void Enter(Game7RoomInfo room, int cmd = 31)
     {
-        LMMonoSingleton<LobbyManager>.GetInstance().MessageCache.Add("{\"cmd\":31,\"gameid\":\"7\",\"roomid\":\"5\",\"isReconnect\":false,\"roomInfo\":{\"fixRoomPrivate\":" + JsonSerializer.Serialize(JsonUtility.ToJson(room)) + "}}");
+        LMMonoSingleton<LobbyManager>.GetInstance().MessageCache.Add("{\"cmd\":" + cmd + ",\"gameid\":\"7\",\"roomid\":\"5\",\"isReconnect\":false,\"roomInfo\":{\"fixRoomPrivate\":" + JsonSerializer.Serialize(JsonUtility.ToJson(room)) + "}}");
         UnityHost.RunFrame();
     }
 
@@ -81,11 +82,11 @@ public class Game7Tests
         StartScreen(Room(0, Rec("1203", false)));
         Assert.Equal(new[] { "p", "s", "l" }, Texts());
         Assert.All(Lists(), l => Assert.Equal(0, l.childCount));
-        Enter(new Game7RoomInfo());
+        Enter(new Game7RoomInfo(), 41);
         Assert.Equal(new[] { "p", "s", "l" }, Texts());
         UnityHost.Click("mHistoryButton");
-        Enter(Room(0, Rec("1203", false)));
-        Assert.All(Lists(), l => Assert.Equal(1, l.childCount));
+        Enter(Room(0, Rec("1204", false)), 41);
+        Assert.All(Lists(), l => Assert.Equal("1204", Assert.Single(l.Cast<Transform>()).Find("text_periode").GetComponent<Text>().text));
     }
 
     [Fact]
@@ -133,5 +134,38 @@ public class Game7Tests
         Assert.Equal("7", line.GetProperty("gameid").GetString());
         Assert.Equal(1, line.GetProperty("type").GetInt32());
         Assert.Equal("{\"periode\":1203,\"type\":\"Big\",\"roomId\":101}", line.GetProperty("msg").GetString());
+    }
+
+    // The container's calls beside the ones the root makes: the same rules under other names.
+    [Fact]
+    public void Container_OtherSwitchOpenDefaultDataAndClearCalls()
+    {
+        StartScreen(Room(1));
+        UIGame7DataBase db = mPages.GetComponent<UIGame7DataBase>();
+        UIGame7DataHistory page = mPages.Find("history").GetComponent<UIGame7DataHistory>();
+        Assert.True(db.ShowDataPage(UIGame7DataBase.enDataPageType.History, true));
+        Assert.True(db.IsHistoryPageActive() && db.CurPageIsHistory && db.IsHistoryShowing());
+        Assert.False(db.SpecialOpen(UIGame7DataBase.enDataPageType.Limit) || db.OpenSpecialPage(UIGame7DataBase.enDataPageType.Limit));
+        db.SetData(UIGame7DataBase.enDataPageType.Statistic, "s2");
+        db.SetData(UIGame7DataBase.enDataPageType.History, Rec("1", false));
+        page.SetHistoryData(Rec("2", true));
+        Assert.Equal(new[] { "p", "s2", "l" }, Texts());
+        Assert.All(Lists(), l => Assert.Equal(2, l.childCount));
+        foreach (System.Action clear in new System.Action[] { db.ClearHistoryData, db.ClearData, page.ClearData, page.ClearItems })
+        {
+            page.SetData(Rec("3", true));
+            clear();
+            UnityHost.RunFrame();
+            Assert.All(Lists(), l => Assert.Equal(0, l.childCount));
+        }
+        Assert.False(db.ShowDataPage(UIGame7DataBase.enDataPageType.History, true));
+        db.OpenDefaultPage();
+        Assert.Equal(Only("payout"), Showing());
+        db.CloseAllPage();
+        Assert.True(db.OpenSpecialPage(UIGame7DataBase.enDataPageType.Statistic));
+        Assert.True(db.IsStatisticPageOpen() && db.CurIsStatisticPageOpen());
+        db.HideAllPages();
+        Assert.True(db.SpecialOpen(UIGame7DataBase.enDataPageType.Limit));
+        Assert.Equal(Only("limit"), Showing());
     }
 }

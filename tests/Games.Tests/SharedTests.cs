@@ -10,6 +10,7 @@ using Xunit;
 public class SharedTests
 {
     const string ROOM_ENTER = "{\"cmd\":31,\"gameid\":\"6\",\"roomid\":\"101\",\"isReconnect\":true,\"roomInfo\":{\"fixRoomPrivate\":\"{}\"}}";
+    const string DATA = "{\"cmd\":41,\"roomInfo\":{\"fixRoomPrivate\":\"{\\\"status\\\":1}\"}}";
 
     public SharedTests()
     {
@@ -66,7 +67,7 @@ public class SharedTests
     }
 
     [Fact]
-    public void RoomEnterReply_IsStoredAndRaises14_RoomDataRaises6()
+    public void RoomEnterReply_IsStoredAndRaises14_RoomDataIsStoredInItAndRaises6()
     {
         LobbyManager lobby = LMMonoSingleton<LobbyManager>.GetInstance();
         GlobalEventNotify notify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
@@ -76,14 +77,14 @@ public class SharedTests
             notify.AddEventListener(id, (e, p) => events.Add((e, p)));
         }
         lobby.MessageCache.Add(ROOM_ENTER);
-        lobby.MessageCache.Add("{\"cmd\":41}");
+        lobby.MessageCache.Add(DATA);
         UnityHost.RunFrame();
 
         var body = lobby.GetRoomEnterBody();
         Assert.Equal("101", body.roomid);
         Assert.True(body.isReconnect);
-        Assert.Equal("{}", body.roomInfo.fixRoomPrivate);
-        Assert.Equal(new[] { (14, (object)body), (6, "{\"cmd\":41}") }, events);
+        Assert.Equal("{\"status\":1}", body.roomInfo.fixRoomPrivate);
+        Assert.Equal(new[] { (14, (object)body), (6, DATA) }, events);
     }
 
     [Fact]
@@ -107,7 +108,7 @@ public class SharedTests
         List<object> cache = LMMonoSingleton<LobbyManager>.GetInstance().MessageCache;
         SevenPageInRoom("6");
         NetHelper.SetCheckTimeOut(Time.realtimeSinceStartup);
-        srv.Send("{\"cmd\":41}");
+        srv.Send(ROOM_ENTER);
         Assert.True(SpinWait.SpinUntil(() => { lock (cache) return cache.Count == 1; }, 5000));
         UnityHost.Run(NetHelper.TIME_OUT + 1);
         Assert.False(srv.WaitConnect(300));
