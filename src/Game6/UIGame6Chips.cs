@@ -98,9 +98,6 @@ namespace Game6
             }
         }
 
-        /// <summary>
-        /// Shows the root's cash balance.
-        /// </summary>
         public void ShowCash()
         {
             SetCash(UIGame6Root.GetInstance().CurCashCount, true);
@@ -124,9 +121,6 @@ namespace Game6
             }
         }
 
-        /// <summary>
-        /// The room's jackpots, the player's credit and the chips of the bet steps.
-        /// </summary>
         public void SetChipsInfo(SC_SUBS_GAME_STATUS status)
         {
             SetTFCrditValue(status.nowPlayer.totalJetton, false, true, false, 0, -1, false);

@@ -52,10 +52,7 @@ public class UIGame7Root : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Both the room-enter reply (14) and a room-data update (6) leave the room data in the stored
-    /// room-enter reply.
-    /// </summary>
+    // Events 14 and 6 both leave the room data in the stored room-enter reply.
     void HandleUpdateRoomElementDataEvent(int key, object param)
     {
         ExecRoomEnterBody();

@@ -1,9 +1,11 @@
+using System;
 using System.Linq;
 using System.Text.Json;
 using Game7;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game7.UIGame7DataBase;
 
 [Collection("Unity")]
 public class Game7Tests
@@ -143,29 +145,29 @@ public class Game7Tests
         StartScreen(Room(1));
         UIGame7DataBase db = mPages.GetComponent<UIGame7DataBase>();
         UIGame7DataHistory page = mPages.Find("history").GetComponent<UIGame7DataHistory>();
-        Assert.True(db.ShowDataPage(UIGame7DataBase.enDataPageType.History, true));
+        Assert.True(db.ShowDataPage(enDataPageType.History, true));
         Assert.True(db.IsHistoryPageActive() && db.CurPageIsHistory && db.IsHistoryShowing());
-        Assert.False(db.SpecialOpen(UIGame7DataBase.enDataPageType.Limit) || db.OpenSpecialPage(UIGame7DataBase.enDataPageType.Limit));
-        db.SetData(UIGame7DataBase.enDataPageType.Statistic, "s2");
-        db.SetData(UIGame7DataBase.enDataPageType.History, Rec("1", false));
+        Assert.False(db.SpecialOpen(enDataPageType.Limit) || db.OpenSpecialPage(enDataPageType.Limit));
+        db.SetData(enDataPageType.Statistic, "s2");
+        db.SetData(enDataPageType.History, Rec("1", false));
         page.SetHistoryData(Rec("2", true));
         Assert.Equal(new[] { "p", "s2", "l" }, Texts());
         Assert.All(Lists(), l => Assert.Equal(2, l.childCount));
-        foreach (System.Action clear in new System.Action[] { db.ClearHistoryData, db.ClearData, page.ClearData, page.ClearItems })
+        foreach (Action clear in new Action[] { db.ClearHistoryData, db.ClearData, page.ClearData, page.ClearItems })
         {
             page.SetData(Rec("3", true));
             clear();
             UnityHost.RunFrame();
             Assert.All(Lists(), l => Assert.Equal(0, l.childCount));
         }
-        Assert.False(db.ShowDataPage(UIGame7DataBase.enDataPageType.History, true));
+        Assert.False(db.ShowDataPage(enDataPageType.History, true));
         db.OpenDefaultPage();
         Assert.Equal(Only("payout"), Showing());
         db.CloseAllPage();
-        Assert.True(db.OpenSpecialPage(UIGame7DataBase.enDataPageType.Statistic));
+        Assert.True(db.OpenSpecialPage(enDataPageType.Statistic));
         Assert.True(db.IsStatisticPageOpen() && db.CurIsStatisticPageOpen());
         db.HideAllPages();
-        Assert.True(db.SpecialOpen(UIGame7DataBase.enDataPageType.Limit));
+        Assert.True(db.SpecialOpen(enDataPageType.Limit));
         Assert.Equal(Only("limit"), Showing());
     }
 }
