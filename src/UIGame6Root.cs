@@ -350,7 +350,7 @@ public class UIGame6Root : MonoBehaviour
                     {
                         if (LMMonoSingleton<Game6.UIGame6PositionChange>.GetInstance().CurPositionType == Game6.UIGame6PositionChange.enPositionType.HorizontalScreen)
                         {
-                            if(Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+                            if(Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
                             {
                                 Screen.orientation = ScreenOrientation.LandscapeLeft;
                             }
@@ -940,7 +940,7 @@ public class UIGame6Root : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+        if (Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
         {
             Screen.orientation = ScreenOrientation.LandscapeLeft;
         }

@@ -474,9 +474,8 @@ namespace PointGame
 
         public void showPlayerTip(string text, float time = -1f)
         {
-            // A tip shows only in game mode and only when the two views are different objects. The
-            // game view is not null-checked here.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
+            // A tip shows only in game mode and only when the seat has a game view of its own.
+            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.showPlayerTip(text, time);
             }
@@ -485,7 +484,7 @@ namespace PointGame
         public void showTip(string text, float time = -1f)
         {
             // Same rule as showPlayerTip.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.showPlayerTip(text, time);
             }
@@ -1561,9 +1560,9 @@ namespace PointGame
                 mUIGame4PlayerPokerWatch.clear();
             }
 
-            // The game view is cleared only when it is a different object from the watch view,
-            // which was already cleared above.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
+            // The game view, if any, is cleared only when it is a different object from the watch
+            // view, which was already cleared above.
+            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
                 mUIGame4PlayerPokerGame.clear();
             }
@@ -1612,7 +1611,7 @@ namespace PointGame
                 mUIGame4PlayerPokerWatch.clear();
             }
 
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
+            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
                 mUIGame4PlayerPokerGame.clear();
             }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Text.Json;
 using ClientProto;
 using DominoProto;
@@ -302,6 +303,19 @@ public class PointGameTests
         Assert.True(On(seat, "mSitdownRootObj"));
         Assert.False(On(seat, "mInviteRootObj"));
         Assert.False(On(seat, WATCH));
+
+        // A seat whose scene left the game view unassigned: a tip shows nowhere, leaving still hides
+        // the watch view.
+        UIPointPlayer watchOnly = Seat(2, PLAY);
+        typeof(UIPointPlayer).GetField(GAME, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(watchOnly, null);
+        watchOnly.showTip("Call");
+        watchOnly.showPlayerTip("Call");
+        foreach (System.Action<long> leave in new System.Action<long>[] { watchOnly.playerLeave, watchOnly.echoPlayerResult })
+        {
+            watchOnly.setPlayerView(VIEW, true);
+            leave(0);
+            Assert.False(On(watchOnly, WATCH));
+        }
     }
 
     [Fact]
