@@ -1,4 +1,4 @@
-// Issue 6: the Game6 table, built by the start's own Screens.StartGame6 and driven by server lines.
+// The Game6 table, built by the start's own Screens.StartGame6 and driven by server lines.
 using System;
 using System.Text.Json;
 using ClientProto;
@@ -117,7 +117,7 @@ public class Game6Tests : IDisposable
     static string GameSound() => Snd.GetComponentsInChildren<AudioSource>()[1].clip.name;
 
     [Fact]
-    public void Job01_Enter_ShowsRoomPlayerRoundBalancesCardViewScaleTipCashierBetButtons()
+    public void Enter_ShowsRoomPlayerRoundBalancesCardViewScaleTipCashierBetButtons()
     {
         Table(Room());
         Assert.Equal("Room 101", Txt("mRoomIdText"));
@@ -138,7 +138,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job02_ServerMessages_InWindowHandled_OtherReconnectsAndDrops_RoomDataStoredAndRebuilds()
+    public void ServerMessages_InWindowHandled_OtherReconnectsAndDrops_RoomDataStoredAndRebuilds()
     {
         Table(Room());
         Ful(12, 5);
@@ -157,7 +157,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job03_Coins_InWhileWaitingStartOutWhileWaitingBet_OneUnitWithBonus_ReplySetsBalances_EmptyPlaysTakeout()
+    public void Coins_InWhileWaitingStartOutWhileWaitingBet_OneUnitWithBonus_ReplySetsBalances_EmptyPlaysTakeout()
     {
         Table(Room(St.waitStart));
         Assert.False(On("mUserBar/mCoinOutButton"));
@@ -175,7 +175,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job04_Bet_SendsAndMovesSeq_RefusedBelowBlind_SendBetAlways_ReplyType5ShowsBalances()
+    public void Bet_SendsAndMovesSeq_RefusedBelowBlind_SendBetAlways_ReplyType5ShowsBalances()
     {
         Table(Room());
         Assert.True(UnityHost.Click("mBetFoldButtons (1)"));
@@ -196,7 +196,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job05_GameStartAndDeal_WaitStartWaitBetOtherRebuilds_HandDealsBothViews()
+    public void GameStartAndDeal_WaitStartWaitBetOtherRebuilds_HandDealsBothViews()
     {
         Table(Room());
         Msg(9, "mStart", new SC_SUBS_GAME_START { logicSeq = 11, gameStatus = St.waitStart, gameUniqueId = 78, murniWinGet = 5, nowPlayer = Seat("u1") });
@@ -227,7 +227,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job06_ResultAndWin_PartsPlayedThenSave_SaveWinCountsInOrderWithStopButton()
+    public void ResultAndWin_PartsPlayedThenSave_SaveWinCountsInOrderWithStopButton()
     {
         Table(Room());
         Msg(7, "mSend_comp_cards_res", Res(11, 7, 30, full: 20));
@@ -257,7 +257,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job07_Ful_EditorOpensOnCurrentValue_OkSends_ReplyShowsAndCloses()
+    public void Ful_EditorOpensOnCurrentValue_OkSends_ReplyShowsAndCloses()
     {
         Table(Room());
         Ful(11, 3);
@@ -272,7 +272,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job08_StopWin_SentOnlyWhileCountingAndOnlyForThePlayer()
+    public void StopWin_SentOnlyWhileCountingAndOnlyForThePlayer()
     {
         Table(Room());
         Button stop = F("mStopWinButoon").GetComponent<Button>();
@@ -287,7 +287,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job09_Balance_RequestShowsWaitingAndSends_ReplyHidesAndShowsCash()
+    public void Balance_RequestShowsWaitingAndSends_ReplyHidesAndShowsCash()
     {
         Table(Room());
         R.RequestRefreshBalance();
@@ -299,7 +299,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job10_Leave_ExitAndEscapeConfirm_OkSendsBackLobby_ReplyGoesHome()
+    public void Leave_ExitAndEscapeConfirm_OkSendsBackLobby_ReplyGoesHome()
     {
         Table(Room());
         Assert.True(UnityHost.Click("mExitButton"));
@@ -322,7 +322,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job11_BankAndRules_CashierOpensBankPageForRoom_RulesOpensRulesPage_EachClosesOnItsButton()
+    public void BankAndRules_CashierOpensBankPageForRoom_RulesOpensRulesPage_EachClosesOnItsButton()
     {
         Table(Room());
         Assert.True(UnityHost.Click("mCashierButton"));
@@ -336,7 +336,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job12_ViewsAndSound_ViewSwap_EffectPausesMusic_MuteKeepsMusic()
+    public void ViewsAndSound_ViewSwap_EffectPausesMusic_MuteKeepsMusic()
     {
         Table(Room());
         Image icon = F("mSprotButton/Icon").GetComponent<Image>();
@@ -369,7 +369,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job13_Tilt_XGivesVertical_YGivesHorizontal_WeakOrWindowsKeeps()
+    public void Tilt_XGivesVertical_YGivesHorizontal_WeakOrWindowsKeeps()
     {
         Table(Room());
         var pc = LMMonoSingleton<Game6.UIGame6PositionChange>.GetInstance();
@@ -393,7 +393,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job14_Cards_HandDrawnPerSuitInCardAndManView()
+    public void Cards_HandDrawnPerSuitInCardAndManView()
     {
         Table(Room());
         for (int i = 0; i < 4; i++)
@@ -406,7 +406,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Job15_Destroy_ResumesMusic_RemovesListeners_StopsCoroutines()
+    public void Destroy_ResumesMusic_RemovesListeners_StopsCoroutines()
     {
         Table(Room());
         Text ful = F(FUL).GetComponent<Text>();
@@ -423,7 +423,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_EnterPerStatusAndSeat()
+    public void EnterPerStatusAndSeat()
     {
         Table(Room(St.waitStart));
         Assert.True(On("mUserBar/mBetFoldButtons (0)"));
@@ -464,7 +464,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_LogicSeqWindow_AndReconnectReplySkippedOnlyOnMatchingNonZeroSeq()
+    public void LogicSeqWindow_AndReconnectReplySkippedOnlyOnMatchingNonZeroSeq()
     {
         Table(Room());
         foreach ((int seq, bool ok) in new[] { (9, false), (10, true), (12, true), (13, false) })
@@ -488,7 +488,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_GetCardSprt_RangeEdges_AndManColorOutOfRange()
+    public void GetCardSprt_RangeEdges_AndManColorOutOfRange()
     {
         Table(Room());
         int[] cards = { 1, 13, 17, 29, 33, 45, 49, 61 };
@@ -507,7 +507,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_BackLobby_OtherPlayerFailedFloorAndNotInGame()
+    public void BackLobby_OtherPlayerFailedFloorAndNotInGame()
     {
         Table(Room());
         UserInfo me = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo;
@@ -530,7 +530,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_Cashier_PagePerRuleAppIdAndPlatform()
+    public void Cashier_PagePerRuleAppIdAndPlatform()
     {
         Table(Room());
         LoginManager.IsBankRequireRule = true;
@@ -547,7 +547,7 @@ public class Game6Tests : IDisposable
     }
 
     [Fact]
-    public void Rule_WinSoundsPerCardType_JackpotClipByJpCardType_BigWinAbove100000()
+    public void WinSoundsPerCardType_JackpotClipByJpCardType_BigWinAbove100000()
     {
         Table(Room());
         AudioSource fx = F("mEffectAudioSource").GetComponent<AudioSource>();
