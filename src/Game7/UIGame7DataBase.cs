@@ -46,11 +46,11 @@ public class UIGame7DataBase : MonoBehaviour
     /// Opens a page only when none is showing, so it never replaces a page the user already has
     /// open; returns whether it opened one.
     /// </summary>
-    public bool SpecialOpen(enDataPageType a)
+    public bool SpecialOpen(enDataPageType pageType)
     {
         if (CurShowingPage == null)
         {
-            ShowDataPage(a, false);
+            ShowDataPage(pageType, false);
             return true;
         }
         else
@@ -207,14 +207,14 @@ public class UIGame7DataBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Same switching rules as SwitchDataPage: b is the toggle flag.
+    /// Same switching rules as SwitchDataPage.
     /// </summary>
-    public bool ShowDataPage(enDataPageType a, bool b)
+    public bool ShowDataPage(enDataPageType pageType, bool toggle)
     {
         UIGame7DataBase new_page = null;
         if (CurShowingPage != null)
             CurShowingPage.Close();
-        switch (a)
+        switch (pageType)
         {
             case enDataPageType.Payout:
                 new_page = mDataPayout;
@@ -229,7 +229,7 @@ public class UIGame7DataBase : MonoBehaviour
                 new_page = mDataLimit;
                 break;
         }
-        if (b)
+        if (toggle)
         {
             if (CurShowingPage != new_page)
             {
@@ -330,21 +330,21 @@ public class UIGame7DataBase : MonoBehaviour
 	/// <summary>
 	/// An enum value outside the four cases is ignored without error.
 	/// </summary>
-	public void SetData(enDataPageType a, object b)
+	public void SetData(enDataPageType pageType, object data)
 	{
-		switch (a)
+		switch (pageType)
 		{
 			case enDataPageType.Payout:
-				mDataPayout.SetData(b);
+				mDataPayout.SetData(data);
 				break;
 			case enDataPageType.Statistic:
-				mDataStatistic.SetData(b);
+				mDataStatistic.SetData(data);
 				break;
 			case enDataPageType.History:
-				mDataHistory.SetData(b);
+				mDataHistory.SetData(data);
 				break;
 			case enDataPageType.Limit:
-				mDataLimit.SetData(b);
+				mDataLimit.SetData(data);
 				break;
 		}
 	}

@@ -19,25 +19,25 @@ public class UIGame7DataHistory : UIGame7DataBase
     private readonly string STR_FORMAT_WIN = "{WIN}";
     private readonly string STR_FORMAT_NUM = "{NUM}";
 
-    private void WriteDatd(GameObject a, GameObject b, HistoryData c)
+    private void WriteDatd(GameObject content, GameObject itemPrefab, HistoryData data)
     {
-        if (!string.IsNullOrEmpty(c.periode))
+        if (!string.IsNullOrEmpty(data.periode))
         {
             try
             {
-                GameObject item = Instantiate(b, a.transform);
+                GameObject item = Instantiate(itemPrefab, content.transform);
                 item.SetActive(true);
-                item.GetComponentsInChildren<Text>()[0].text = c.game;
-                item.GetComponentsInChildren<Text>()[1].text = c.periode;
-                item.GetComponentsInChildren<Text>()[2].text = c.type;
-                item.GetComponentsInChildren<Text>()[3].text = StringUtils.PreciseSpellValue(c.amount);
-                item.GetComponentsInChildren<Text>()[4].text = StringUtils.PreciseSpellValue(c.balance);
+                item.GetComponentsInChildren<Text>()[0].text = data.game;
+                item.GetComponentsInChildren<Text>()[1].text = data.periode;
+                item.GetComponentsInChildren<Text>()[2].text = data.type;
+                item.GetComponentsInChildren<Text>()[3].text = StringUtils.PreciseSpellValue(data.amount);
+                item.GetComponentsInChildren<Text>()[4].text = StringUtils.PreciseSpellValue(data.balance);
 
                 UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 18);
                 UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 18);
 
-                item.name = c.roomId.ToString();
-                a.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1.0f;
+                item.name = data.roomId.ToString();
+                content.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1.0f;
                 item.GetComponent<Button>().onClick.AddListener(() => { HandleWinLoseClick(item.gameObject); });
 
                 UIGame7Root.Instance.AddXiahuaxian(item.GetComponentsInChildren<Text>()[2]);
@@ -162,33 +162,33 @@ public class UIGame7DataHistory : UIGame7DataBase
         ClearAllChild();
     }
 
-    private void WriteData(GameObject a, GameObject b, HistoryData c)
+    private void WriteData(GameObject content, GameObject itemPrefab, HistoryData data)
     {
         // Records with a null or empty periode add no row, so a refresh with such a record only
         // clears the lists.
-        if (!string.IsNullOrEmpty(c.periode))
+        if (!string.IsNullOrEmpty(data.periode))
         {
             try
             {
                 // The prefab's Text children are read by index: 0 game, 1 round, 2 type, 3 amount,
                 // 4 balance; reordering them in the prefab moves the values to the wrong fields.
-                GameObject item = Instantiate(b, a.transform);
+                GameObject item = Instantiate(itemPrefab, content.transform);
                 item.SetActive(true);
-                item.GetComponentsInChildren<Text>()[0].text = c.game;
-                item.GetComponentsInChildren<Text>()[1].text = c.periode;
-                item.GetComponentsInChildren<Text>()[2].text = c.type;
-                item.GetComponentsInChildren<Text>()[3].text = StringUtils.PreciseSpellValue(c.amount);
-                item.GetComponentsInChildren<Text>()[4].text = StringUtils.PreciseSpellValue(c.balance);
+                item.GetComponentsInChildren<Text>()[0].text = data.game;
+                item.GetComponentsInChildren<Text>()[1].text = data.periode;
+                item.GetComponentsInChildren<Text>()[2].text = data.type;
+                item.GetComponentsInChildren<Text>()[3].text = StringUtils.PreciseSpellValue(data.amount);
+                item.GetComponentsInChildren<Text>()[4].text = StringUtils.PreciseSpellValue(data.balance);
 
                 UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 18);
                 UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 18);
 
                 // The room id is kept in the object name because the click handler reads it back
                 // from there to request the round's details.
-                item.name = c.roomId.ToString();
+                item.name = data.roomId.ToString();
                 // Resets the scroll view two levels above the content to its top, so a newly added
                 // row is in view.
-                a.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1.0f;
+                content.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1.0f;
                 // The listener captures this row, so each button reports its own row on click.
                 item.GetComponent<Button>().onClick.AddListener(() => { HandleWinLoseClick(item.gameObject); });
 
@@ -206,16 +206,16 @@ public class UIGame7DataHistory : UIGame7DataBase
 	/// Looks the fields up by the child names text_periode and text_type rather than by index; the
 	/// detail request is sent only when both the round text and the object name parse as int.
 	/// </summary>
-	private void HandleWinLoseClick(GameObject a)
+	private void HandleWinLoseClick(GameObject historyItem)
     {
         try
         {
             int periode = 0;
-            if (int.TryParse(a.transform.Find("text_periode").GetComponent<Text>().text, out periode))
+            if (int.TryParse(historyItem.transform.Find("text_periode").GetComponent<Text>().text, out periode))
             {
-                string type = a.transform.Find("text_type").GetComponent<Text>().text;
+                string type = historyItem.transform.Find("text_type").GetComponent<Text>().text;
                 int roomid = 0;
-                if (int.TryParse(a.transform.name, out roomid))
+                if (int.TryParse(historyItem.transform.name, out roomid))
                 {
                     UIGame7Root.Instance.SendHistoryDetail(periode, type, roomid);
                 };
