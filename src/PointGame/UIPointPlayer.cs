@@ -294,30 +294,30 @@ namespace PointGame
             }
         }
 
-        internal void clearPokerMove(int umn)
+        internal void clearPokerMove(int num)
         {
             // Chooses the view by which one is active, not by mMode. The watch view is never
             // treated as the self view.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.clearPokerMove(IsSelfView(), umn);
+                mUIGame4PlayerPokerGame.clearPokerMove(IsSelfView(), num);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.clearPokerMove(false, umn);
+                mUIGame4PlayerPokerWatch.clearPokerMove(false, num);
             }
         }
 
-        internal void clearPlayerPokerMove(int umn)
+        internal void clearPlayerPokerMove(int num)
         {
             // Same active-view choice as clearPokerMove.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.clearPokerMove(IsSelfView(), umn);
+                mUIGame4PlayerPokerGame.clearPokerMove(IsSelfView(), num);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.clearPokerMove(false, umn);
+                mUIGame4PlayerPokerWatch.clearPokerMove(false, num);
             }
         }
 
@@ -1232,13 +1232,13 @@ namespace PointGame
 
         void onClickSitdownRoomID()
         {
-            var SC_CMD_ROOM_ENTER = LMMonoSingleton<LobbyManager>.GetInstance().GetSCCMDRoomEnterBody();
+            var roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetSCCMDRoomEnterBody();
             // The fixed-room settings are parsed from JSON on every click, so the limits always
             // match the latest room-enter reply.
-            var FixRoomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(SC_CMD_ROOM_ENTER.roomInfo.fixRoomPrivate);
+            var fixRoomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
             // A balance below the room's minimum buy-in stops here with a message, so no click
             // sound plays and no take-coin page opens.
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetUserInfo().coin < FixRoomInfo.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetUserInfo().coin < fixRoomInfo.minGold)
             {
                 RootForPointGame.GetInstance().showMessageLabel(LMMonoSingleton<LocManager>.GetInstance().getValueString(LocKEY.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
@@ -1255,7 +1255,7 @@ namespace PointGame
                 {
                     // The take-coin page gets the whole coin balance plus the room's min and max
                     // buy-in, so the player chooses an amount within that range for this chair.
-                    takeCoinPage.ShowUITakeCoinPage(totalAmount, FixRoomInfo.minGold, FixRoomInfo.maxGold, SC_CMD_ROOM_ENTER.gameid, mRoomID, 1, mChairID, true, 0L);
+                    takeCoinPage.ShowUITakeCoinPage(totalAmount, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomEnter.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
 
@@ -1270,10 +1270,10 @@ namespace PointGame
         }
         #endregion
 
-        public void setPlayerInfo(ClientProto.RoomMember roomMemberInfo, int chairId, string rommId)
+        public void setPlayerInfo(ClientProto.RoomMember roomMemberInfo, int chairId, string roomId)
         {
             mChairID = chairId;
-            mRoomID = rommId;
+            mRoomID = roomId;
             // Close runs before the new member is applied, so the previous hand's cards, tips and
             // coroutine are gone before the view is refilled. Chair and room are stored first and
             // survive Close.
@@ -1364,10 +1364,10 @@ namespace PointGame
             }
         }
 
-        public void SendPlayerInfo(ClientProto.RoomMember roomMemberInfo, int chairId, string rommId)
+        public void SendPlayerInfo(ClientProto.RoomMember roomMemberInfo, int chairId, string roomId)
         {
             mChairID = chairId;
-            mRoomID = rommId;
+            mRoomID = roomId;
             // Same sequence as setPlayerInfo: store chair and room, Close, then fill or empty the
             // seat.
             Close();
@@ -1452,38 +1452,38 @@ namespace PointGame
             }
         }
 
-        public void showPokerInfo(CmpPlayer cmpPlayer, int[] a)
+        public void showPokerInfo(CmpPlayer cmpPlayer, int[] cards)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.showPokerInfo(cmpPlayer, a);
+                    mUIGame4PlayerPokerGame.showPokerInfo(cmpPlayer, cards);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.showPokerInfo(cmpPlayer, a);
+                    mUIGame4PlayerPokerWatch.showPokerInfo(cmpPlayer, cards);
                 }
             }
         }
 
-        public void showPlayerPokerInfo(CmpPlayer cmpPlayer, int[] a)
+        public void showPlayerPokerInfo(CmpPlayer cmpPlayer, int[] cards)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.showPokerInfo(cmpPlayer, a);
+                    mUIGame4PlayerPokerGame.showPokerInfo(cmpPlayer, cards);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.showPokerInfo(cmpPlayer, a);
+                    mUIGame4PlayerPokerWatch.showPokerInfo(cmpPlayer, cards);
                 }
             }
         }
@@ -1521,7 +1521,7 @@ namespace PointGame
             }
         }
 
-        public void echoPlayerResult(long a)
+        public void echoPlayerResult(long turnJetton)
         {
             // Leaving resets the seat to empty. Card info is cleared while the ID and mode are
             // still set, and clearPlayer runs afterwards.
@@ -1554,7 +1554,7 @@ namespace PointGame
             }
             clearPlayerCardInfo();
             clearPlayer();
-            Debug.LogError("iTurnJetton:" + a);
+            Debug.LogError("iTurnJetton:" + turnJetton);
             if (mUIGame4PlayerPokerWatch != null)
             {
                 mUIGame4PlayerPokerWatch.clear();
@@ -1573,7 +1573,7 @@ namespace PointGame
             }
         }
 
-        public void playerLeave(long a)
+        public void playerLeave(long turnJetton)
         {
             // Same reset sequence as echoPlayerResult(long).
             mIsPlaying = false;
@@ -1605,7 +1605,7 @@ namespace PointGame
             }
             clearPlayerCardInfo();
             clearPlayer();
-            Debug.LogError("iTurnJetton:" + a);
+            Debug.LogError("iTurnJetton:" + turnJetton);
             if (mUIGame4PlayerPokerWatch != null)
             {
                 mUIGame4PlayerPokerWatch.clear();
