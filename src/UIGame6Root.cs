@@ -288,7 +288,7 @@ public class UIGame6Root : MonoBehaviour
         mGameChips.SetCash(msg.allPacketJetton, true);
     }
 
-    public bool OnBFBet(int cur)
+    public bool OnBFBet(int betType)
     {
         // The bet is refused while the bonus balance is below the blind, so nothing is sent and
         // the caller gets false.
@@ -298,7 +298,7 @@ public class UIGame6Root : MonoBehaviour
         }
         print(System.DateTime.Now.Second + ":" + System.DateTime.Now.Millisecond + ":-----------------------send bet----------------------------------");
         CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
-        bet.betType = cur;
+        bet.betType = betType;
         string msg = JsonUtility.ToJson(bet);
         UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, GameId, MSG_SEND_BET, msg);
         AfterSendBet();
@@ -308,10 +308,10 @@ public class UIGame6Root : MonoBehaviour
     /// <summary>
     /// Unlike the bonus bet above, this sends without checking the balance against the blind.
     /// </summary>
-    public bool OnSendBet(int cur)
+    public bool OnSendBet(int betType)
     {
         CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
-        bet.betType = cur;
+        bet.betType = betType;
         string msg = JsonUtility.ToJson(bet);
         UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, GameId, MSG_SEND_BET, msg);
         AfterSendBet();
@@ -432,7 +432,7 @@ public class UIGame6Root : MonoBehaviour
         IsStart = false;
 
         // Sum of all win parts for this round; zero or less marks a losing round.
-        long result1 =
+        long totalWin =
             result.nowPlayer.jpWin +
             result.nowPlayer.murniWin +
             result.nowPlayer.winJetton +
@@ -449,7 +449,7 @@ public class UIGame6Root : MonoBehaviour
         mUserBar.ShowBetFoldButton(false, false, false, false);
         // A winning round leaves the stop-win flag unset here; the result control plays the win
         // steps.
-        if (result1 > 0)
+        if (totalWin > 0)
         {
         }
         else {
@@ -665,7 +665,6 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     public static Sprite GetCardSprt(int card)
     {
-        Sprite sprt = null;
         int num = 0;
         string shape = string.Empty;
         if (card >= 1 && card <= 13)
@@ -693,8 +692,7 @@ public class UIGame6Root : MonoBehaviour
         {
             return null;
         }
-        sprt = Resources.Load("Poker/" + num + shape, typeof(Sprite)) as Sprite;
-        return sprt;
+        return Resources.Load("Poker/" + num + shape, typeof(Sprite)) as Sprite;
     }
 
 
@@ -727,9 +725,9 @@ public class UIGame6Root : MonoBehaviour
             LMMonoSingleton<GameManager>.GetInstance().SelectCanReConnectFuntion = ReConnectFunc.enFunc_SevenPage;
             LMMonoSingleton<GameManager>.GetInstance().CurRoomElm = GameId;
             UIHelper.ShowDialog(UIHelper.S_LOADING_PAGE, false);
-            ClientProto.CS_CMD_ROOM_BACKLOBBY t = new CS_CMD_ROOM_BACKLOBBY();
-            t.cmd = CMD_ROOM_BACKLOBBY;
-            string arg = JsonUtility.ToJson(t);
+            ClientProto.CS_CMD_ROOM_BACKLOBBY backLobby = new CS_CMD_ROOM_BACKLOBBY();
+            backLobby.cmd = CMD_ROOM_BACKLOBBY;
+            string arg = JsonUtility.ToJson(backLobby);
             NetHelper.SendCommand(arg, false);
         }
     }
@@ -834,7 +832,7 @@ public class UIGame6Root : MonoBehaviour
     IEnumerator IepPlayResult(SC_SUBS_COMP_CARDS_RES result)
     {
         float nowTime;
-        float mEndTime;
+        float endTime;
         if (result.nowPlayer.jpWin > 0)
         {
             print("jppy win");
@@ -853,25 +851,25 @@ public class UIGame6Root : MonoBehaviour
         {
             mCardPoker.ShowFulWin();
             mSprotPoker.ShowFulWin();
-            mEndTime = mGameChips.EndFullWIn(result.nowPlayer.fullWin);
-            yield return new WaitForSeconds(mEndTime);
+            endTime = mGameChips.EndFullWIn(result.nowPlayer.fullWin);
+            yield return new WaitForSeconds(endTime);
         }
         if (result.nowPlayer.murniWin > 0)
         {
             mCardPoker.ShowWinImg();
             mSprotPoker.ShowWinImg();
-            mEndTime = mGameChips.EndMurinWin(result.nowPlayer.murniWin, result.cardType, result.nowPlayer.winJetton);
-            yield return new WaitForSeconds(mEndTime);
+            endTime = mGameChips.EndMurinWin(result.nowPlayer.murniWin, result.cardType, result.nowPlayer.winJetton);
+            yield return new WaitForSeconds(endTime);
         }
         if (result.nowPlayer.shadowWin > 0)
         {
-            mEndTime = mGameChips.EndShadowWin(result.nowPlayer.shadowWin);
-            yield return new WaitForSeconds(mEndTime);
+            endTime = mGameChips.EndShadowWin(result.nowPlayer.shadowWin);
+            yield return new WaitForSeconds(endTime);
         }
         if (result.nowPlayer.winJetton > 0)
         {
-            mEndTime = mGameChips.EndOnlyWin(result.nowPlayer.winJetton, result.cardType);
-            yield return new WaitForSeconds(mEndTime);
+            endTime = mGameChips.EndOnlyWin(result.nowPlayer.winJetton, result.cardType);
+            yield return new WaitForSeconds(endTime);
         }
         yield return null;
     }
@@ -1205,7 +1203,7 @@ public class UIGame6Root : MonoBehaviour
 
         IsStart = false;
 
-        long result1 =
+        long totalWin =
             msg.nowPlayer.jpWin +
             msg.nowPlayer.murniWin +
             msg.nowPlayer.winJetton +
@@ -1214,7 +1212,7 @@ public class UIGame6Root : MonoBehaviour
 
         // Here the win total is added to the local bonus balance instead of read back from the
         // server.
-        CurBonusCount = CurBonusCount + result1;
+        CurBonusCount = CurBonusCount + totalWin;
 
         // Setting this flag lets the stop-win button send its request while the win is counted up.
         IsCountWin = true;
@@ -1244,7 +1242,7 @@ public class UIGame6Root : MonoBehaviour
             mGameChips.SetValueRed(10 - msg.cardType, msg.nowPlayer.winJetton);
         }
         LMMonoSingleton<SoundManager>.GetInstance().StopGameSound();
-        ShowPaiFullType(result1);
+        ShowPaiFullType(totalWin);
         EndWinCor = StartCoroutine(IepPlayResult(msg));
     }
 
@@ -1339,41 +1337,41 @@ public class UIGame6Root : MonoBehaviour
         mGameChips.SetFulShow(ful);
     }
 
-    void ShowFull(long result1)
+    void ShowFull(long win)
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlayGameSound(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
-        mGameChips.SetFullWin(result1);
+        mGameChips.SetFullWin(win);
     }
 
-    void ShowShadow(long result1)
+    void ShowShadow(long win)
     {
-        mGameChips.SetShadowWin(result1);
+        mGameChips.SetShadowWin(win);
     }
-    void ShowMurinWin(long alwin, int curpai, long result1)
+    void ShowMurinWin(long murniWin, int cardType, long win)
     {
         mCardPoker.ShowWinImg();
         mSprotPoker.ShowWinImg();
-        mGameChips.SetMurinWin(alwin, curpai, result1);
+        mGameChips.SetMurinWin(murniWin, cardType, win);
     }
-    void ShowJappyWin(int start, int end, long result1)
+    void ShowJappyWin(int cardType, int jpCardType, long win)
     {
         mCardPoker.ShowWinImg();
         mSprotPoker.ShowWinImg();
         print("jppy win");
-        start = start == 0 ? 1 : start;
+        cardType = cardType == 0 ? 1 : cardType;
         // Both indices are 10 minus the card type, with type zero read as one, as in the result
         // animation.
-        UIGame6Chips.enJoppyType curend = (UIGame6Chips.enJoppyType)(10 - start);
-        UIGame6Chips.enJoppyType curstart = (UIGame6Chips.enJoppyType)(10 - end);
-        mGameChips.PlayJappyBonus(curend, curstart, result1, () =>
+        UIGame6Chips.enJoppyType curend = (UIGame6Chips.enJoppyType)(10 - cardType);
+        UIGame6Chips.enJoppyType curstart = (UIGame6Chips.enJoppyType)(10 - jpCardType);
+        mGameChips.PlayJappyBonus(curend, curstart, win, () =>
         {
             SetJappyBonus(curstart);
         }
         );
     }
-    void ShowWin(long result1, int realWinPai)
+    void ShowWin(long win, int realWinPai)
     {
         // Sounds only play for 10 minus the card type from 0 to 3; other types are silent here.
         if (10 - realWinPai == 0)
@@ -1393,7 +1391,7 @@ public class UIGame6Root : MonoBehaviour
             LMMonoSingleton<SoundManager>.GetInstance().PlayGameSound(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.SevenPoker_CARDTYPE_4OFKIND));
         }
         SetJappyBonus((UIGame6Chips.enJoppyType)(10 - realWinPai));
-        mGameChips.SetOnlyWin(result1, realWinPai);
+        mGameChips.SetOnlyWin(win, realWinPai);
     }
     void ShowPaiFullType(long allRes)
     {
@@ -1422,10 +1420,10 @@ public class UIGame6Root : MonoBehaviour
         }
     }
 
-    public void Opt2(int cur)
+    public void Opt2(int ful)
     {
         CS_SUBS_SET_FULL full = new CS_SUBS_SET_FULL();
-        full.card = cur;
+        full.card = ful;
         string msg = JsonUtility.ToJson(full);
         UIHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, GameId, MSG_SET_FULL, msg);
     }
@@ -1489,21 +1487,21 @@ public class UIGame6Root : MonoBehaviour
         mEffectAudioSource.Play();
     }
 
-    void SetJappyBonus(UIGame6Chips.enJoppyType cures)
+    void SetJappyBonus(UIGame6Chips.enJoppyType jappyType)
     {
-        if (cures == UIGame6Chips.enJoppyType.RoyalFlush)
+        if (jappyType == UIGame6Chips.enJoppyType.RoyalFlush)
         {
             PlayAudio(mRoyalFlushAudioClip);
         }
-        else if (cures == UIGame6Chips.enJoppyType.FiveOfKind)
+        else if (jappyType == UIGame6Chips.enJoppyType.FiveOfKind)
         {
             PlayAudio(m5kAudioClip);
         }
-        else if (cures == UIGame6Chips.enJoppyType.StraightFlush)
+        else if (jappyType == UIGame6Chips.enJoppyType.StraightFlush)
         {
             PlayAudio(mStrFlushAudioClip);
         }
-        else if (cures == UIGame6Chips.enJoppyType.FourOfKind)
+        else if (jappyType == UIGame6Chips.enJoppyType.FourOfKind)
         {
             PlayAudio(m4kAudioClip);
         }        
@@ -1563,21 +1561,21 @@ public class UIGame6Root : MonoBehaviour
             }
         }
     }
-    public void GetPokerManColor(int color, out Sprite slot, out Sprite num, out Color textcolor)
+    public void GetPokerManColor(int card, out Sprite slot, out Sprite num, out Color textcolor)
     {
         slot = null;
         num = null;
-        int cur, cur2;
-        Game6.UIGame6Config.GetSportModeImage(color, out cur, out cur2, out textcolor);
+        int numIndex, manIndex;
+        Game6.UIGame6Config.GetSportModeImage(card, out numIndex, out manIndex, out textcolor);
         // Sprite indices from the config are range-checked; out-of-range ones leave the sprite
         // null.
-        if (0 <= cur && cur < mLYMNumAry.Length)
+        if (0 <= numIndex && numIndex < mLYMNumAry.Length)
         {
-            num = mLYMNumAry[cur];
+            num = mLYMNumAry[numIndex];
         }
-        if (0 <= cur2 && cur2 < mLYMManAry.Length)
+        if (0 <= manIndex && manIndex < mLYMManAry.Length)
         {
-            slot = mLYMManAry[cur2];
+            slot = mLYMManAry[manIndex];
         }
     }
 
