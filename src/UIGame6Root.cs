@@ -107,7 +107,7 @@ public class UIGame6Root : MonoBehaviour
     public int[] CurCard;
     private int mCurState;
     float waitTime = 1f;
-    int[] tempIndex = new int[] { 1, 2, 3, 4, 5, 6, 7, 0 };
+    int[] waitCardCounts = new int[] { 1, 2, 3, 4, 5, 6, 7, 0 };
     Coroutine WaitAniCor;
     Coroutine ShowCardCor;
     Coroutine ShowCardCor2;
@@ -539,10 +539,10 @@ public class UIGame6Root : MonoBehaviour
         yield return new WaitForSeconds(waitTime);
         while (true)
         {
-            curCount = tempIndex[curIndex++];
+            curCount = waitCardCounts[curIndex++];
             // The index wraps at the table length, so after the empty step the cycle starts again
             // at one card.
-            curIndex = curIndex % tempIndex.Length;
+            curIndex = curIndex % waitCardCounts.Length;
             tempArray = new int[curCount];
             // Copies only the first curCount cards; the hand must have at least seven.
             Array.Copy(cardShow, tempArray, curCount);
